@@ -28,6 +28,7 @@ namespace UnityEngine {
         public static bool Echo { get; set; }
         public static readonly List<string> Log = new List<string>();
         public static readonly List<string> OpenedURLs = new List<string>();
+        public static IReadOnlyDictionary<string, object> SavedPrefs { get { return PlayerPrefs.values; } }
 
         class Timer {
             public MonoBehaviour owner;
