@@ -412,7 +412,7 @@ public class GameScr : MonoBehaviour {
     }
 
     public void loadNextLevel() {
-        SceneManager.LoadScene(nowLevel+1);
+        SceneManager.LoadScene(nowLevel+2);
     }
 
     public void loadLevel(int thisLevelToLoad) {

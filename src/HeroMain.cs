@@ -60,7 +60,7 @@ public class HeroMain : MonoBehaviour {
 		// An ordinary jump is allowed only on ground; the flag is cleared so another press before
 		// the next ground check does nothing.
 		if (onGround) {
-			rb.velocity = new Vector2 (rb.velocity.x, jumpPower);
+			rb.velocity = new Vector2 (rb.velocity.x, MyConst.jumpPower);
 			onGround = false;
 			if (MyConst.isSound) {
 				audioSource.Play ();

@@ -111,7 +111,7 @@ public class HeroScr : HeroMain {
             // A jump only fires while the ground check touches ground, but step 5 is recorded
             // either way, so a replay sees the same press.
             if (onGround) {
-                rb.velocity = new Vector2(rb.velocity.x, jumpPower);
+                rb.velocity = new Vector2(rb.velocity.x, MyConst.jumpPower);
                 onGround = false;
                 if (MyConst.isSound) {
                     audioSource.Play();

@@ -95,7 +95,7 @@ public class LangScr {
                 text[1] = "LEVEL";
                 text[7] = "COMPLETE";
                 text[8] = "HARD MODE!";
-                text[9] = "Pass levels and и" + '\n' + "get stars!";
+                text[9] = "Pass levels and" + '\n' + "get stars!";
                 text[2] = "Get to the other cube";
                 text[3] = "Your clones follow you," + '\n' + "they copy your movements";
                 text[4] = "At least 3 of them must reach the cube";
@@ -119,7 +119,7 @@ public class LangScr {
                 text[25] = "If it goes down to 0," + '\n' + "they won’t appear anymore!";
                 text[26] = "Restart won’t restock them," + '\n' + "BUT...";
                 text[27] = "They restock by themselves!";
-                text[28] = "E1) When you pass the level" + '\n' + "2) 1 clone per minute";
+                text[28] = "1) When you pass the level" + '\n' + "2) 1 clone per minute";
                 text[29] = "Also you can press the button in Menu";
                 text[30] = "to restock them quick";
                 text[31] = "1. Guess it yourself";

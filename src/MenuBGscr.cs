@@ -66,6 +66,7 @@ public class MenuBGscr : MonoBehaviour
         }
 
         fillTimer = 0f;
+        countOfCopy++;
 
         Vector3 v1 = MenuStartPlaceScr.instance.transform.position;
         v1.z = 0f;

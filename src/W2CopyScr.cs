@@ -136,7 +136,7 @@ public class W2CopyScr : W2HeroMainScr {
 
 	public override void downUp() {
 		if (onGround) {
-			rb.velocity = new Vector2(rb.velocity.x, jumpPower);
+			rb.velocity = new Vector2(rb.velocity.x, MyConst.jumpPower);
 			onGround = false;			
 			if (MyConst.isSound) {
 				audioSource.Play();

@@ -10,7 +10,7 @@ public class W2GameUIScr : MonoBehaviour {
 	private Animator anim;
 	private AudioSource aus;
 
-	private bool isStar;
+	private bool isStar = true;
 	private int wdel = 49;
 	private bool isPause;
 	private bool blockControll;
@@ -26,6 +26,7 @@ public class W2GameUIScr : MonoBehaviour {
 		
 		rateMeAsk = transform.Find("RateMeAsk").gameObject;
 		pause = transform.Find("pause_block").gameObject;
+		finish = transform.Find("finish").gameObject;
 
 		clkSound();
 	
@@ -33,7 +34,7 @@ public class W2GameUIScr : MonoBehaviour {
 		// Shows the rate prompt when levelsForAsk is 7, 8 or 9 and the player has not rated, then
 		// resets the counter.
 		if (MyConst.levelsForAsk == 8 || MyConst.levelsForAsk == 9 || MyConst.levelsForAsk == 7) {
-			if (GameScr.instance.nowLevel != 9 && PlayerPrefs.GetInt("rateMe", 0) == 0) {
+			if (MyConst.nowLevel != 9 && PlayerPrefs.GetInt("rateMe", 0) == 0) {
 				MyConst.levelsForAsk = 0;
 				rateMeAsk.SetActive(true);
 			}

@@ -90,7 +90,7 @@ public class W2HeroScr : W2HeroMainScr {
 		if (isMove5) {
 			isMove5 = false;
 			if (onGround) {
-				rb.velocity = new Vector2(rb.velocity.x, jumpPower);
+				rb.velocity = new Vector2(rb.velocity.x, MyConst.jumpPower);
 				onGround = false;			
 				if (MyConst.isSound) {
 					audioSource.Play();

@@ -49,6 +49,21 @@ public abstract class GameTest {
         Host.Frame();
     }
 
+    // The screen pixel over a world point, through Camera.main.
+    protected static Vector2 ScreenAt(Vector3 world) {
+        Camera cam = Camera.main;
+        float unit = 2f * cam.orthographicSize / Screen.height;
+        return new Vector2(Screen.width / 2f + (world.x - cam.transform.position.x) / unit, Screen.height / 2f + (world.y - cam.transform.position.y) / unit);
+    }
+
+    protected static void TouchAt(Vector3 world) {
+        Vector2 p = ScreenAt(world);
+        Host.MouseDown(p.x, p.y);
+        Host.Frame();
+        Host.MouseUp();
+        Host.Frame();
+    }
+
     protected static T Get<T>(string name) where T : class {
         return Host.Find(name).GetComponent<T>();
     }

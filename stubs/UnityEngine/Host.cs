@@ -283,7 +283,8 @@ namespace UnityEngine {
 
         internal static void WakeComponent(Component c) {
             GameObject go = c.gameObject;
-            if (c is MonoBehaviour mb && !building && go.woke && !go.isAsset && go.activeInHierarchy) {
+            if (c is MonoBehaviour mb && !building && !go.isAsset && go.activeInHierarchy) {
+                go.woke = true;
                 mb.awoken = true;
                 Call(mb, "Awake", null);
                 if (mb.enabled && go.activeInHierarchy) {
