@@ -1,4 +1,8 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +14,16 @@ using Xunit;
 /// statics at their first values, as after an app restart.
 /// </summary>
 public abstract class GameTest {
+    // The game's statics as they are at the first start, lists and arrays copied.
+    static readonly List<(FieldInfo field, object value)> firstStatics = typeof(GameScr).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly)
+        .Select(f => (f, Copy(f.GetValue(null)))).ToList();
+
+    static object Copy(object value) {
+        return value is Array a ? a.Clone() : value is IList list ? Activator.CreateInstance(value.GetType(), list) : value;
+    }
+
     protected GameTest() {
         Host.Reset();
         Restart();
@@ -18,8 +32,8 @@ public abstract class GameTest {
 
     // An app restart: statics back to their first values; saved preferences stay.
     protected static void Restart() {
-        foreach (System.Type t in typeof(GameScr).Assembly.GetTypes().Where(t => t.TypeInitializer != null)) {
-            t.TypeInitializer.Invoke(null, null);
+        foreach ((FieldInfo field, object value) in firstStatics) {
+            field.SetValue(null, Copy(value));
         }
     }
 
@@ -27,6 +41,13 @@ public abstract class GameTest {
     protected static void Boot() {
         Host.Start(0);
         Host.Frame();
+    }
+
+    protected static void RunUntil(Func<bool> done, float seconds) {
+        for (int i = 0; i < seconds * 60 && !done(); i++) {
+            Host.Frame();
+        }
+        Assert.True(done(), "did not happen in " + seconds + " s");
     }
 
     protected static void Tap(string name) {
@@ -46,7 +67,7 @@ public abstract class GameTest {
         Host.KeyDown(key);
         Host.Run(seconds);
         Host.KeyUp(key);
-        Host.Frame();
+        Host.Run(0.05f);
     }
 
     // The screen pixel over a world point, through Camera.main.
@@ -62,6 +83,20 @@ public abstract class GameTest {
         Host.Frame();
         Host.MouseUp();
         Host.Frame();
+    }
+
+    // A cannon at (x, y) turned to the angle, with a bullet prefab that kills, its first shot after
+    // the delay.
+    protected static CannonScr Cannon(float x, float y, float angle, float delay) {
+        GameObject bullet = Scenes.Make("bullet", null, 0, 0, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(BulletScr), typeof(KillScr));
+        bullet.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
+        bullet.tag = "Ground";
+        CannonScr cannon = Scenes.Make("cannon", null, x, y, typeof(BoxCollider2D), typeof(AudioSource), typeof(CannonScr)).GetComponent<CannonScr>();
+        Scenes.Make("barrel", cannon.transform, 0, 0, typeof(SpriteRenderer));
+        cannon.transform.eulerAngles = new Vector3(0, 0, angle);
+        cannon.bullet = Host.Asset(bullet);
+        cannon.timeDelay = delay;
+        return cannon;
     }
 
     protected static T Get<T>(string name) where T : class {

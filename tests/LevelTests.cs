@@ -1,0 +1,315 @@
+using System;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+using Xunit;
+
+public class LevelTests : GameTest {
+    // Level 1 with a change made while it is built, as another scene would hold it.
+    static void Level1With(Action change) {
+        Host.AddScene(2, () => {
+            Scenes.Level1();
+            change();
+        });
+    }
+
+    static GameScr Game { get { return GameScr.instance; } }
+
+    static float Cutoff(string portal) {
+        return Host.Find(portal).transform.GetChild(2).GetComponent<MeshRenderer>().material.GetFloat("_Cutoff");
+    }
+
+    // Job 12: frozen until the first input, then keys move and jump the hero and each move is
+    // recorded with its time.
+    [Fact]
+    public void LevelOpensFrozenAndKeysMoveAndAreRecorded() {
+        OpenLevel1();
+        Host.Run(1);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(-6f, HeroScr.instance.getX(), 2);
+        Press(KeyCode.D, 0.5f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(-3.5f, HeroScr.instance.getX(), 0);
+        int move = 0;
+        float time = 0;
+        Assert.True(Game.getHMW(0).getStep(0, ref move, ref time));
+        Assert.Equal(3, move);
+        Assert.True(Game.getHMW(0).getStep(1, ref move, ref time));
+        Assert.Equal(4, move);
+        Assert.Equal(0.5f, time, 1);
+        Assert.Equal(1, PlayerPrefs.GetInt("playedlastLevel"));
+    }
+
+    // Job 12 rule: a jump lifts the hero only from the ground; a press in the air is still recorded.
+    [Fact]
+    public void JumpOnlyFromTheGroundButEveryPressIsRecorded() {
+        OpenLevel1();
+        Press(KeyCode.D, 0.1f);
+        gameUIscr.instance.dUp();
+        Host.Run(0.2f);
+        float y = HeroScr.instance.getY();
+        Assert.True(y > 1f);
+        Vector2 v = HeroScr.instance.getRB().velocity;
+        gameUIscr.instance.dUp();
+        Host.Frame();
+        Assert.True(HeroScr.instance.getRB().velocity.y < v.y);
+        Host.Run(2);
+        Assert.Equal(0f, HeroScr.instance.getY(), 1);
+        Assert.Equal(4, Game.getHMW(0).getLength());
+    }
+
+    // Job 13: the start place spawns copies that replay the hero's moves on the same timing.
+    [Fact]
+    public void CopiesReplayTheHerosRun() {
+        OpenLevel1();
+        Press(KeyCode.D, 1);
+        float heroX = HeroScr.instance.getX();
+        Host.Run(0.45f);
+        gameUIscr.instance.dUp();
+        Host.Run(0.2f);
+        Press(KeyCode.D, 1.2f);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<HeroCopyScr>());
+        RunUntil(() => UnityEngine.Object.FindObjectOfType<HeroCopyScr>() != null, 0.2f);
+        HeroCopyScr copy = UnityEngine.Object.FindObjectOfType<HeroCopyScr>();
+        Assert.Equal(-6f, copy.getX(), 0);
+        Host.Run(1.4f);
+        Assert.Equal(heroX, copy.getX(), 1);
+        Assert.Equal(0f, copy.getY(), 1);
+        Host.Run(0.4f);
+        Assert.True(copy.getY() > 2f);
+        Assert.Equal(1, Game.countOfCopy);
+    }
+
+    // Job 14: arrivals fill the finish, the third wins, the progress moves on, the stock is
+    // written back; Next, Menu and Restart load their scenes.
+    [Fact]
+    public void ThirdArrivalWinsAndTheWinScreenButtonsLoad() {
+        OpenLevel1();
+        Press(KeyCode.D, 3);
+        Assert.True(HeroScr.instance == null);
+        Assert.Equal(1 - 1 / 3f + 0.001f, Cutoff("finish"), 2);
+        Assert.False(Game.isWin);
+        RunUntil(() => Game.isWin, 6);
+        Assert.Equal("winScreenShow", Get<Animator>("UI").state);
+        Assert.Equal(2, PlayerPrefs.GetInt("lastLevel"));
+        Assert.Equal(50, PlayerPrefs.GetInt("heroes"));
+        Tap("next");
+        Assert.Equal(3, Host.ActiveScene);
+        foreach ((string button, int scene) in new[] { ("menuWin", 1), ("restart", 2) }) {
+            Host.Start(2);
+            Tap(button);
+            Assert.Equal(scene, Host.ActiveScene);
+        }
+        Host.Start(2);
+        Game.loadNextLevel();
+        Host.Frame();
+        Assert.Equal(3, Host.ActiveScene);
+    }
+
+    // Job 14 rules: the win runs once; progress moves only from the furthest level, and in hard
+    // mode under its own key; unlimited keeps the stock unsaved.
+    [Theory]
+    [InlineData(false, false, 5, "lastLevel", 5)]
+    [InlineData(true, false, 1, "lastHardLevel", 2)]
+    [InlineData(false, true, 1, "lastLevel", 2)]
+    public void WinRunsOnceAndMovesProgressOnlyFromTheFurthestLevel(bool hard, bool unlim, int saved, string key, int after) {
+        PlayerPrefs.SetInt(key, saved);
+        PlayerPrefs.SetInt("lastLevel", Math.Max(saved, PlayerPrefs.GetInt("lastLevel", 1)));
+        MyConst.isHard = hard;
+        OpenLevel1();
+        MyConst.isUnlim = unlim;
+        Press(KeyCode.D, 9);
+        Game.winGame();
+        Host.Run(12);
+        Assert.Equal(after, PlayerPrefs.GetInt(key));
+        Assert.Equal(unlim ? 0 : 1, PlayerPrefs.GetInt("heroes", 0) / 50);
+        Assert.Equal(1, UnityEngine.Object.FindObjectOfType<gameUIscr>().finish.GetComponent<AudioSource>().playCount);
+    }
+
+    // Job 15: a win before the bar runs out saves the level's star through the win clip.
+    [Fact]
+    public void WinInTimeSavesTheStar() {
+        OpenLevel1();
+        Host.KeyDown(KeyCode.D);
+        RunUntil(() => Game.isWin, 9);
+        Assert.Equal(0, PlayerPrefs.GetInt("1"));
+        Host.Run(0.6f);
+        Assert.Equal(1, PlayerPrefs.GetInt("1"));
+        Assert.Equal("getStar", Get<Animator>("UI").state);
+    }
+
+    // Job 15: once the bar runs out the star is lost.
+    [Fact]
+    public void StarBarRunsOutAfterTimeForStar() {
+        Level1With(() => Get<GameScr>("GameScr").timeForStar = 5);
+        OpenLevel1();
+        Press(KeyCode.D, 4.9f);
+        Assert.True(gameUIscr.instance.isStar);
+        Host.Run(0.2f);
+        Assert.False(gameUIscr.instance.isStar);
+        Host.Run(6);
+        Assert.True(Game.isWin);
+        Assert.Equal(0, PlayerPrefs.GetInt("1"));
+    }
+
+    // Job 15: in hard mode only the red star gives the star, saved under "h"+n.
+    [Theory]
+    [InlineData(true, 1)]
+    [InlineData(false, 0)]
+    public void HardModeStarComesFromTheRedStar(bool withRedStar, int saved) {
+        Level1With(() => {
+            if (withRedStar) {
+                GameObject star = Scenes.Make("redStar", null, -2, 0, typeof(BoxCollider2D), typeof(HardStarScr));
+                star.GetComponent<BoxCollider2D>().isTrigger = true;
+            }
+        });
+        MyConst.isHard = true;
+        OpenLevel1();
+        Press(KeyCode.D, 1);
+        Assert.Null(Host.Find("redStar"));
+        Press(KeyCode.D, 10);
+        Assert.Equal(saved, PlayerPrefs.GetInt("h1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("1"));
+    }
+
+    // Job 16: pause and resume stop and restart time and music; Escape pauses, then goes to the menu.
+    [Fact]
+    public void PauseResumeAndEscape() {
+        OpenLevel1();
+        Press(KeyCode.D, 0.5f);
+        Tap("pause");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(Host.Find("pause_block").activeSelf);
+        Assert.False(MusicScr.instance.gameMusic.isPlaying);
+        Tap("resume");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(MusicScr.instance.gameMusic.isPlaying);
+        Host.KeyDown(KeyCode.Escape);
+        Host.Frame();
+        Assert.True(Game.isPause);
+        Host.KeyDown(KeyCode.Escape);
+        Host.Frame();
+        Assert.Equal(1, Host.ActiveScene);
+    }
+
+    // Job 16: after a win Escape goes to the menu at once.
+    [Fact]
+    public void EscapeAfterAWinGoesToTheMenu() {
+        OpenLevel1();
+        Press(KeyCode.D, 9);
+        Host.KeyDown(KeyCode.Escape);
+        Host.Frame();
+        Assert.Equal(1, Host.ActiveScene);
+    }
+
+    // Job 16: speed-up shows once the hero is in and doubles time; the star button flips the mode
+    // and restarts the level.
+    [Fact]
+    public void SpeedUpAndTheModeSwitch() {
+        OpenLevel1();
+        Press(KeyCode.D, 3);
+        Tap("speedUp");
+        Assert.Equal(2f, Time.timeScale);
+        Assert.False(Get<Button>("speedUp").interactable);
+        Tap("star");
+        Assert.True(MyConst.isHard);
+        Assert.Equal(2, Host.ActiveScene);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(MyConst.grayStar.ToString(), Host.Find("starBar").transform.GetChild(3).GetComponent<Image>().color.ToString());
+    }
+
+    static void Spike(float x) {
+        GameObject spike = Scenes.Make("spike", null, x, 0, typeof(BoxCollider2D), typeof(KillScr));
+        spike.tag = "Ground";
+    }
+
+    // Job 17: a killer ends the hero (controls blocked, removed after its death) and copies.
+    [Fact]
+    public void KillerEndsTheHeroAndCopies() {
+        Level1With(() => Spike(0));
+        OpenLevel1();
+        Press(KeyCode.D, 1.5f);
+        Assert.True(gameUIscr.instance.blockControll);
+        Assert.Equal(RigidbodyConstraints2D.FreezeAll, HeroScr.instance.getRB().constraints);
+        Host.Run(2.2f);
+        Assert.True(HeroScr.instance == null);
+        HeroCopyScr copy = UnityEngine.Object.FindObjectOfType<HeroCopyScr>();
+        Assert.Equal(1, Game.countOfCopy);
+        Host.Run(1.2f);
+        Assert.Equal(0, Game.countOfCopy);
+        Host.Run(2.2f);
+        Assert.True(copy == null);
+    }
+
+    static HeroNotFirst HeroRule(int heroN) {
+        HeroNotFirst rule = Host.Find("GameScr").AddComponent<HeroNotFirst>();
+        rule.heroN = heroN;
+        rule.aus = Host.Find("GameScr").GetComponent<AudioSource>();
+        rule.dis = Scenes.Make("path", null, 0, 5);
+        rule.enab = Scenes.Inactive(Scenes.Make("failed", null, 0, 5));
+        return rule;
+    }
+
+    // Job 17: with heroN 0 the hero going in fails the level through SendMessage("Failure").
+    [Fact]
+    public void HeroGoingInFailsWhenItMustNot() {
+        Level1With(() => HeroRule(0));
+        MyConst.isHard = true;
+        OpenLevel1();
+        Press(KeyCode.D, 9);
+        Assert.True(Host.Find("failed").activeSelf);
+        Assert.False(Host.Find("path").activeSelf);
+        Assert.False(Game.isWin);
+    }
+
+    // Job 17: with heroN 2 the hero must go in first; in normal mode the rule is off.
+    [Theory]
+    [InlineData(true, false, true)]
+    [InlineData(true, true, false)]
+    [InlineData(false, true, true)]
+    public void HeroFirstRule(bool hard, bool copyFirst, bool wins) {
+        Level1With(() => HeroRule(2));
+        MyConst.isHard = hard;
+        OpenLevel1();
+        if (copyFirst) {
+            Game.PlayerCome(false, Vector3.zero);
+        }
+        Press(KeyCode.D, 9);
+        Assert.Equal(wins, Game.isWin);
+        Assert.Equal(!wins, Host.Find("failed").activeSelf);
+    }
+
+    // Job 17: a type-2 finish opens once the hero has walked its distance.
+    [Theory]
+    [InlineData(5, true)]
+    [InlineData(100, false)]
+    public void DistanceFinishOpensAfterTheWalk(float distance, bool accepted) {
+        Level1With(() => {
+            FinishGOScr f = Get<FinishGOScr>("finish");
+            f.type = 2;
+            f.distForT2 = distance;
+        });
+        OpenLevel1();
+        Press(KeyCode.D, 2.3f);
+        Assert.Equal(accepted, HeroScr.instance == null || HeroScr.instance.GetComponent<MeFinishedScr>().isFinish);
+        Assert.Equal(!accepted, Host.Find("keyhole").activeSelf && Host.Find("keyhole").GetComponent<SpriteRenderer>().color.a > 0);
+    }
+
+    // Job 17: a type-3 finish (skull) opens when a copy dies.
+    [Fact]
+    public void SkullFinishOpensWhenACopyDies() {
+        Level1With(() => {
+            Get<FinishGOScr>("finish").type = 3;
+            Cannon(-3, 2, 270, 3.35f);
+        });
+        OpenLevel1();
+        Press(KeyCode.D, 2.4f);
+        Assert.False(HeroScr.instance.GetComponent<MeFinishedScr>().isFinish);
+        Assert.True(Game.waitForDeath);
+        RunUntil(() => Game.countOfCopy == 0 && UnityEngine.Object.FindObjectOfType<HeroCopyScr>() != null, 1.5f);
+        Host.Frame();
+        Assert.True(HeroScr.instance == null || HeroScr.instance.GetComponent<MeFinishedScr>().isFinish);
+        Host.Run(0.5f);
+        Assert.Equal(0f, Host.Find("skull").GetComponent<SpriteRenderer>().color.a, 2);
+    }
+}
