@@ -312,4 +312,113 @@ public class LevelTests : GameTest {
         Host.Run(0.5f);
         Assert.Equal(0f, Host.Find("skull").GetComponent<SpriteRenderer>().color.a, 2);
     }
+
+    // Two paths: a start place and a finish per hero id, on two floors.
+    static void TwoPaths() {
+        Scenes.Level1();
+        Get<GameScr>("GameScr").typeOfLevel = 1;
+        Host.Find("finish").SetActive(false);
+        for (int id = 0; id < 2; id++) {
+            Scenes.Portal("finish" + id, 6, id * 6, true, typeof(AudioSource), typeof(BoxCollider2D), typeof(FinishGOwithIDscr)).GetComponent<FinishGOwithIDscr>().id = id;
+        }
+        StartPlaceScr second = Scenes.Portal("start1", -6, 6, false, typeof(StartPlaceScr)).GetComponent<StartPlaceScr>();
+        second.id = 1;
+        second.heroPics = new SpriteRenderer[0];
+        Scenes.Ground(0, 5, 40);
+    }
+
+    // Job 18: the first path done, the next is played with the first replayed by its copies; the
+    // win needs every finish; Menu clears the kept runs.
+    [Fact]
+    public void MultiPathPlaysEachPathAndWinsWhenAllFinish() {
+        Host.AddScene(2, TwoPaths);
+        OpenLevel1();
+        Host.KeyDown(KeyCode.D);
+        RunUntil(() => Get<Animator>("UI").state == "AnimNextId", 10);
+        Host.KeyUp(KeyCode.D);
+        Assert.False(Game.isWin);
+        Assert.True(Get<FinishGOwithIDscr>("finish0").isFinished);
+        gameUIscr.instance.switchHero();
+        Host.Frame();
+        Assert.Equal(1, HeroScr.instance.id);
+        Assert.Equal(6f, HeroScr.instance.getY(), 1);
+        Assert.Equal(1, MemorieForFGS.heroId);
+        Assert.NotNull(MemorieForFGS.hmw[0]);
+        Host.KeyDown(KeyCode.D);
+        RunUntil(() => Get<FinishGOwithIDscr>("finish1").isFinished, 9);
+        Assert.False(Game.isWin);
+        RunUntil(() => Game.isWin, 4);
+        Assert.True(Get<FinishGOwithIDscr>("finish0").isFinished);
+        Tap("menuWin");
+        Assert.Equal(0, MemorieForFGS.heroId);
+        Assert.Null(MemorieForFGS.hmw[0]);
+    }
+
+    // Job 18 rule: a finish counts only its own id's heroes.
+    [Fact]
+    public void FinishWithIdIgnoresOtherIds() {
+        Host.AddScene(2, () => {
+            TwoPaths();
+            Host.Find("finish1").transform.position = new Vector3(6, 0, 0);
+            Host.Find("finish0").transform.position = new Vector3(6, 20, 0);
+        });
+        OpenLevel1();
+        Press(KeyCode.D, 3);
+        Assert.False(HeroScr.instance.GetComponent<MeFinishedScr>().isFinish);
+        Assert.Equal(0f, Cutoff("finish1"));
+    }
+
+    // Job 31: restarts and wins past level adsFrom add points; past the threshold the next level
+    // start shows a video and resets them.
+    [Fact]
+    public void AdPointsShowAVideoAtTheThreshold() {
+        Host.AddScene(7, Scenes.Level1);
+        PlayerPrefs.SetInt("lastLevel", 6);
+        Boot();
+        Tap("Levels");
+        Tap("6");
+        MyConst.adsPoints = 7.8f;
+        Tap("restart");
+        Host.Frame();
+        Assert.Equal("video", Assert.Single(Advertisement.Shown));
+        Assert.Equal(0f, MyConst.adsPoints);
+        Press(KeyCode.D, 9);
+        Assert.Equal(1f, MyConst.adsPoints);
+    }
+
+    // Job 31 rules: no points on early levels; no video when unlimited.
+    [Theory]
+    [InlineData(2, false, 5f, 5f)]
+    [InlineData(7, true, 8.1f, 8.5f)]
+    public void NoAdPointsOnEarlyLevelsAndNoVideoWhenUnlimited(int scene, bool unlim, float before, float after) {
+        Host.AddScene(7, Scenes.Level1);
+        Boot();
+        MyConst.isUnlim = unlim;
+        MyConst.adsPoints = before;
+        UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+        Host.Frame();
+        Tap("restart");
+        Host.Frame();
+        Assert.Empty(Advertisement.Shown);
+        Assert.Equal(after, MyConst.adsPoints, 2);
+    }
+
+    // Job 32: after the seventh counted win the next level start asks for a rating, unless rated,
+    // and never on level 9.
+    [Theory]
+    [InlineData(2, 0, true)]
+    [InlineData(2, 1, false)]
+    [InlineData(10, 0, false)]
+    public void RateMePromptAfterSevenWins(int scene, int rated, bool asked) {
+        Host.AddScene(10, Scenes.Level1);
+        PlayerPrefs.SetInt("rateMe", rated);
+        Boot();
+        MyConst.levelsForAsk = 6;
+        UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+        Host.Frame();
+        Press(KeyCode.D, 9);
+        Tap("restart");
+        Assert.Equal(asked, Host.Find("RateMeAsk").activeSelf);
+        Assert.Equal(asked ? 0 : 6 + 1 - rated, MyConst.levelsForAsk);
+    }
 }
