@@ -39,15 +39,15 @@ public class AcseleratorModeScr : MonoBehaviour {
         GameScr.instance.heroesMode=1;
         HeroScr.instance.doOnEnable();
 
-    }
-
-	void FixedUpdate () {
-
-        // Unfreezes the level that GameScr.Awake started paused.
+        // Unfreezes the level that GameScr.Awake started paused; FixedUpdate does not run while
+        // time is frozen, so this cannot wait for it.
         if (GameScr.instance.isStop) {
             Time.timeScale = 1;
             GameScr.instance.isStop=false;
         }
+    }
+
+	void FixedUpdate () {
 
         if (HeroScr.instance==null) {
             return;
