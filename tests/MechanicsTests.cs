@@ -299,6 +299,10 @@ public class MechanicsTests : GameTest {
         Assert.Equal(hard, Host.Find("hardWay").activeSelf);
         Assert.Equal(!hard, Host.Find("b").activeSelf);
         Assert.Equal(hard, Host.Find("bb").activeSelf);
+        RunUntil(() => UnityEngine.Object.FindObjectOfType<HeroCopyScr>() != null, 2);
+        Rigidbody2D copy = UnityEngine.Object.FindObjectOfType<HeroCopyScr>().GetComponent<Rigidbody2D>();
+        RunUntil(() => copy.velocity.y > 0, 0.5f);
+        Assert.InRange(copy.velocity.y, hard ? 7.6f : 10.3f, hard ? 8f : 10.7f);
         Tap("pause");
         Tap("menu");
         Assert.Equal(10.7f, MyConst.jumpPower);

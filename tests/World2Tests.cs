@@ -108,6 +108,23 @@ public class World2Tests : GameTest {
         Assert.Equal(x, ghost.getX());
     }
 
+    // Job 28 in world 2: MiniJumps lowers the jumps of the hero and its ghosts in hard mode.
+    [Theory]
+    [InlineData(true, 8f)]
+    [InlineData(false, 10.7f)]
+    public void MiniJumpsInWorld2(bool hard, float jump) {
+        MyConst.isHard = hard;
+        OpenWorld2(() => Scenes.Make("mini", null, 0, 0, typeof(MiniJumps)));
+        Press(KeyCode.D, 0.1f);
+        Host.KeyDown(KeyCode.W);
+        RunUntil(() => Hero.GetComponent<Rigidbody2D>().velocity.y > 0, 0.1f);
+        Assert.InRange(Hero.GetComponent<Rigidbody2D>().velocity.y, jump - 0.4f, jump);
+        Tap("goBack");
+        Rigidbody2D ghost = UnityEngine.Object.FindObjectOfType<W2CopyScr>().GetComponent<Rigidbody2D>();
+        RunUntil(() => ghost.velocity.y > 0, 0.5f);
+        Assert.InRange(ghost.velocity.y, jump - 0.4f, jump);
+    }
+
     // Job 34: KillScr kills world-2 heroes and ghosts.
     [Fact]
     public void KillerEndsWorld2HeroAndGhost() {
