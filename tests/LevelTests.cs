@@ -5,14 +5,6 @@ using UnityEngine.UI;
 using Xunit;
 
 public class LevelTests : GameTest {
-    // Level 1 with a change made while it is built, as another scene would hold it.
-    static void Level1With(Action change) {
-        Host.AddScene(2, () => {
-            Scenes.Level1();
-            change();
-        });
-    }
-
     static GameScr Game { get { return GameScr.instance; } }
 
     static float Cutoff(string portal) {

@@ -5,11 +5,8 @@ using Xunit;
 public class MechanicsTests : GameTest {
     // Level 1 with the objects a mechanic needs added as the scene holds them, opened as a
     // player opens it.
-    static void Level1With(Action add) {
-        Host.AddScene(2, () => {
-            Scenes.Level1();
-            add();
-        });
+    static void OpenWith(Action add) {
+        Level1With(add);
         OpenLevel1();
         Host.Frame();
     }
@@ -29,7 +26,7 @@ public class MechanicsTests : GameTest {
     [InlineData(false, 7.5f)]
     [InlineData(true, -7.5f)]
     public void TiltPushesTheHeroAndCopiesReplayIt(bool inverse, float vx) {
-        Level1With(() => Scenes.Make("tilt", null, 0, 0, typeof(AcseleratorModeScr)).GetComponent<AcseleratorModeScr>().invesrse = inverse);
+        OpenWith(() => Scenes.Make("tilt", null, 0, 0, typeof(AcseleratorModeScr)).GetComponent<AcseleratorModeScr>().invesrse = inverse);
         Host.Tilt(0.5f, 0, 0);
         Host.Run(0.5f);
         Assert.Equal(1f, Time.timeScale);
@@ -45,7 +42,7 @@ public class MechanicsTests : GameTest {
     // Job 20: a held touch pulls the hero toward it, recorded for hero 0.
     [Fact]
     public void DragPullsTheHeroTowardTheFinger() {
-        Level1With(() => Scenes.Make("drag", null, 0, 0, typeof(TouchModeScr)));
+        OpenWith(() => Scenes.Make("drag", null, 0, 0, typeof(TouchModeScr)));
         Vector2 p = ScreenAt(new Vector3(0, 0, 0));
         Host.MouseDown(p.x, p.y);
         Host.Run(0.5f);
@@ -63,7 +60,7 @@ public class MechanicsTests : GameTest {
     [InlineData(0.6f, 0f)]
     public void PushLaunchesByTheDrag(float length, float vx) {
         GameObject arrow = null;
-        Level1With(() => {
+        OpenWith(() => {
             arrow = Scenes.Inactive(Scenes.Make("arrow", null, 0, 0, typeof(SpriteRenderer)));
             Scenes.Make("push", null, 0, 0, typeof(PushScr)).GetComponent<PushScr>().arrow = arrow;
         });
@@ -85,7 +82,7 @@ public class MechanicsTests : GameTest {
     [Fact]
     public void MoveRBHoldsSpeedAndJumps() {
         MoveRBScr body = null;
-        Level1With(() => {
+        OpenWith(() => {
             GameObject rider = Scenes.Make("rider", null, 3, 1);
             body = Box("body", 3, 0, typeof(Rigidbody2D), typeof(MoveRBScr)).GetComponent<MoveRBScr>();
             body.child = rider.transform;
@@ -109,7 +106,7 @@ public class MechanicsTests : GameTest {
     [InlineData(true, 0f, 3f)]
     public void FloorButtonOpensAndClosesTheDoor(bool revert, float onButton, float left) {
         DoorScr door = null;
-        Level1With(() => {
+        OpenWith(() => {
             GameObject button = Box("floorButton", -4, -0.45f, typeof(AudioSource), typeof(GameButtonScr));
             button.GetComponent<BoxCollider2D>().isTrigger = true;
             button.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.1f);
@@ -134,7 +131,7 @@ public class MechanicsTests : GameTest {
     [Fact]
     public void CannonBulletsKillTheHero() {
         CannonScr cannon = null;
-        Level1With(() => cannon = Cannon(-3, 2, 270, 0.5f));
+        OpenWith(() => cannon = Cannon(-3, 2, 270, 0.5f));
         Host.KeyDown(KeyCode.D);
         RunUntil(() => gameUIscr.instance.blockControll, 1);
         Assert.True(Hero.GetComponent<BoxCollider2D>().enabled == false);
@@ -149,7 +146,7 @@ public class MechanicsTests : GameTest {
     // target on x and removes what enters; a follower fades once its target is gone.
     [Fact]
     public void TeleportMovesTheHero() {
-        Level1With(() => {
+        OpenWith(() => {
             GameObject tp = Box("teleport", -3, 0, typeof(Teleport2Scr));
             tp.GetComponent<BoxCollider2D>().isTrigger = true;
             tp.GetComponent<Teleport2Scr>().newPlace = new Vector3(3, 7, 0);
@@ -162,7 +159,7 @@ public class MechanicsTests : GameTest {
 
     [Fact]
     public void DestroyerFollowsAndRemovesWhatEnters() {
-        Level1With(() => {
+        OpenWith(() => {
             GameObject d = Box("destroyer", 0, 0, typeof(DestroyScr));
             d.GetComponent<BoxCollider2D>().isTrigger = true;
             d.GetComponent<DestroyScr>().target = Scenes.Make("marker", null, -2, 9).transform;
@@ -176,7 +173,7 @@ public class MechanicsTests : GameTest {
     [Fact]
     public void FollowerTracksTheHeroAndFadesWhenItIsGone() {
         FollowThePlayerScr f = null;
-        Level1With(() => {
+        OpenWith(() => {
             f = Scenes.Make("follower", null, 0, 4, typeof(SpriteRenderer), typeof(FollowThePlayerScr)).GetComponent<FollowThePlayerScr>();
             f.srs = new[] { f.GetComponent<SpriteRenderer>() };
             f.toX = true;
@@ -196,7 +193,7 @@ public class MechanicsTests : GameTest {
     [InlineData(true)]
     [InlineData(false)]
     public void GemLetsTheUnitPassThroughItsBlocks(bool gem) {
-        Level1With(() => {
+        OpenWith(() => {
             BoxCollider2D wall = Box("wall", -3, 0).GetComponent<BoxCollider2D>();
             Box("spike", 0, 0, typeof(KillScr)).tag = "Ground";
             if (gem) {
@@ -213,7 +210,7 @@ public class MechanicsTests : GameTest {
     [Fact]
     public void RotateWorldTurnsWhileHeld() {
         RotateWorldScr world = null;
-        Level1With(() => world = Scenes.Make("world", null, 0, 0, typeof(RotateWorldScr)).GetComponent<RotateWorldScr>());
+        OpenWith(() => world = Scenes.Make("world", null, 0, 0, typeof(RotateWorldScr)).GetComponent<RotateWorldScr>());
         Press(KeyCode.D, 0.1f);
         world.downL();
         Host.Run(1);
@@ -228,7 +225,7 @@ public class MechanicsTests : GameTest {
     // Job 27: a collider under the finger is dragged, keeping the grab offset.
     [Fact]
     public void DragMovesTheColliderUnderTheFinger() {
-        Level1With(() => {
+        OpenWith(() => {
             Scenes.Make("mover", null, 0, 0, typeof(MoveWhatTouchScr));
             Box("crate", 0, 3);
         });
@@ -246,7 +243,7 @@ public class MechanicsTests : GameTest {
     // Job 27: enough shaking switches to the next state.
     [Fact]
     public void ShakingSwitchesStates() {
-        Level1With(() => {
+        OpenWith(() => {
             ShakeForDestroy shake = Scenes.Make("shaker", null, 0, 0, typeof(AudioSource), typeof(ShakeForDestroy)).GetComponent<ShakeForDestroy>();
             shake.states = new[] { Scenes.Make("state0", null, 0, 0), Scenes.Inactive(Scenes.Make("state1", null, 0, 0)) };
         });
@@ -268,7 +265,7 @@ public class MechanicsTests : GameTest {
     [InlineData(false)]
     public void HardModeTweaksOnObjects(bool hard) {
         MyConst.isHard = hard;
-        Level1With(() => {
+        OpenWith(() => {
             Scenes.Make("gravity", null, 0, 0, typeof(GravityHardScr));
             Scenes.Make("mini", null, 0, 0, typeof(MiniJumps));
             MoveStuffHardScr spin = Scenes.Make("spin", null, 0, 0, typeof(MoveStuffHardScr)).GetComponent<MoveStuffHardScr>();
@@ -315,7 +312,7 @@ public class MechanicsTests : GameTest {
     [InlineData(false)]
     public void CameraTweaksAndFollow(bool hard) {
         MyConst.isHard = hard;
-        Level1With(() => {
+        OpenWith(() => {
             GameObject cam = Host.Find("Main Camera");
             cam.AddComponent<CameraOnHeroScr>().newSize = 20;
             Scenes.Make("notMove", null, 0, 0, typeof(CameraNotMoveScr)).GetComponent<CameraNotMoveScr>().vecX = new Vector2(-1, 1);
@@ -336,7 +333,7 @@ public class MechanicsTests : GameTest {
     [Fact]
     public void CamNewSizeWidensInHardMode() {
         MyConst.isHard = true;
-        Level1With(() => Scenes.Make("wide", null, 0, 0, typeof(CamNewSize)));
+        OpenWith(() => Scenes.Make("wide", null, 0, 0, typeof(CamNewSize)));
         Host.Run(2.5f);
         Assert.Equal(25 / 1920f * 1080, Camera.main.orthographicSize, 3);
     }
@@ -345,7 +342,7 @@ public class MechanicsTests : GameTest {
     // x = ±13.3.
     [Fact]
     public void TiltCameraAndWideningCamera() {
-        Level1With(() => {
+        OpenWith(() => {
             Scenes.Make("acs", null, 0, 0, typeof(CameraAcsScr)).GetComponent<CameraAcsScr>().minMaxX = 2;
             Host.Find("acs").transform.position = new Vector3(0, 0, -10);
             Scenes.Make("widen", null, 0, 0, typeof(MoveCamIfSmthScr));
@@ -366,7 +363,7 @@ public class MechanicsTests : GameTest {
     [InlineData(true)]
     public void HelpPagesShowOncePerLevel(bool hard) {
         MyConst.isHard = hard;
-        Level1With(() => {
+        OpenWith(() => {
             helpAppearScr help = Scenes.Make("help", null, 0, 0, typeof(helpAppearScr)).GetComponent<helpAppearScr>();
             help.gos = new[] { Scenes.Make("page0", help.transform, 0, 0), Scenes.Inactive(Scenes.Make("page1", help.transform, 0, 0)) };
         });
@@ -389,7 +386,7 @@ public class MechanicsTests : GameTest {
     [Fact]
     public void CharacterWalksJumpsAndFliesIntoAFinish() {
         CharacterScr c = null;
-        Level1With(() => {
+        OpenWith(() => {
             GameObject go = Box("character", 0, 0, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(CharacterScr));
             BoxCollider2D check = Scenes.Make("GroundCheck", go.transform, 0, -0.5f, typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
             check.isTrigger = true;

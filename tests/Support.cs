@@ -50,6 +50,14 @@ public abstract class GameTest {
         Assert.True(done(), "did not happen in " + seconds + " s");
     }
 
+    // Level 1 with a change made while it is built, as another scene would hold it.
+    protected static void Level1With(Action change) {
+        Host.AddScene(2, () => {
+            Scenes.Level1();
+            change();
+        });
+    }
+
     protected static void Tap(string name) {
         Assert.True(Host.Click(name), "could not tap " + name);
         Host.Frame();

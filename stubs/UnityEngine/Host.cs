@@ -240,7 +240,7 @@ namespace UnityEngine {
             return true;
         }
 
-        internal static void Send(GameObject go, string name, object arg, bool enabledOnly) {
+        internal static void Send(GameObject go, string name, object arg) {
             if (go.isAsset) {
                 return;
             }
@@ -326,11 +326,11 @@ namespace UnityEngine {
                 Collider2D hit = Physics2D.Live().LastOrDefault(c => c.Contains(p) && Method(c.gameObject, "OnMouseDown"));
                 pressed = hit == null ? null : hit.gameObject;
                 if (pressed != null) {
-                    Send(pressed, "OnMouseDown", null, false);
+                    Send(pressed, "OnMouseDown", null);
                 }
             }
             if (Input.mouseUp && pressed != null) {
-                Send(pressed, "OnMouseUp", null, false);
+                Send(pressed, "OnMouseUp", null);
                 pressed = null;
             }
         }
@@ -364,7 +364,7 @@ namespace UnityEngine {
                     if (t.owner != null) {
                         Call(t.owner, t.method, null);
                     } else if (t.clip != null) {
-                        Send(t.clip.gameObject, t.method, null, false);
+                        Send(t.clip.gameObject, t.method, null);
                     }
                 }
             }

@@ -150,7 +150,7 @@ namespace UnityEngine {
         }
 
         public void SendMessage(string methodName) {
-            Host.Send(gameObject, methodName, null, true);
+            Host.Send(gameObject, methodName, null);
         }
     }
 

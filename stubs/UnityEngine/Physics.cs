@@ -20,7 +20,6 @@ namespace UnityEngine {
 
     public class Collision2D {
         public GameObject gameObject { get; internal set; }
-        public Collider2D collider { get; internal set; }
     }
 
     public struct RaycastHit2D {
@@ -203,13 +202,13 @@ namespace UnityEngine {
         }
 
         static void Pair(Collider2D a, Collider2D b, string message, bool collision) {
-            Host.Send(a.gameObject, message, collision ? Hit(b) : b, false);
-            Host.Send(b.gameObject, message, collision ? Hit(a) : a, false);
+            Host.Send(a.gameObject, message, collision ? Hit(b) : b);
+            Host.Send(b.gameObject, message, collision ? Hit(a) : a);
         }
 
         static Collision2D Hit(Collider2D other) {
             Rigidbody2D rb = other.body;
-            return new Collision2D { collider = other, gameObject = rb != null ? rb.gameObject : other.gameObject };
+            return new Collision2D { gameObject = rb != null ? rb.gameObject : other.gameObject };
         }
     }
 }
