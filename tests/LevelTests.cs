@@ -118,18 +118,6 @@ public class LevelTests : GameTest {
         Assert.Equal(1, UnityEngine.Object.FindObjectOfType<gameUIscr>().finish.GetComponent<AudioSource>().playCount);
     }
 
-    // Job 15: a win before the bar runs out saves the level's star through the win clip.
-    [Fact]
-    public void WinInTimeSavesTheStar() {
-        OpenLevel1();
-        Host.KeyDown(KeyCode.D);
-        RunUntil(() => Game.isWin, 9);
-        Assert.Equal(0, PlayerPrefs.GetInt("1"));
-        Host.Run(0.6f);
-        Assert.Equal(1, PlayerPrefs.GetInt("1"));
-        Assert.Equal("getStar", Get<Animator>("UI").state);
-    }
-
     // Job 15: once the bar runs out the star is lost.
     [Fact]
     public void StarBarRunsOutAfterTimeForStar() {

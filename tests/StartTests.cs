@@ -15,13 +15,15 @@ public class StartTests : GameTest {
     }
 
     // Job 14 as the example's session plays it: walk right, three arrive, the win saves progress
-    // and the star.
+    // and, through the win clip, the star (job 15: won before the star bar ran out).
     [Fact]
     public void SessionWinOpensLevel2AndSavesTheStar() {
         OpenLevel1();
-        Press(KeyCode.D, 9);
-        Assert.True(GameScr.instance.isWin);
+        Host.KeyDown(KeyCode.D);
+        RunUntil(() => GameScr.instance.isWin, 9);
+        Assert.Equal(0, PlayerPrefs.GetInt("1"));
         Host.Run(2);
+        Assert.Equal("getStar", Get<Animator>("UI").state);
         Assert.Equal(2, PlayerPrefs.GetInt("lastLevel"));
         Assert.Equal(1, PlayerPrefs.GetInt("1"));
     }
