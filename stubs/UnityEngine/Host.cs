@@ -72,16 +72,12 @@ namespace UnityEngine {
             PlayerPrefs.values.Clear();
             Physics2D.ignored.Clear();
             Physics2D.contacts.Clear();
-            Advertisement().Clear();
+            UnityEngine.Advertisements.Advertisement.Shown.Clear();
             OpenedURLs.Clear();
             Log.Clear();
             HasQuit = false;
             ActiveScene = 0;
             Random.source = new System.Random(1);
-        }
-
-        static List<string> Advertisement() {
-            return UnityEngine.Advertisements.Advertisement.Shown;
         }
 
         // Loads the scene at once, as the game's start does.
@@ -198,7 +194,7 @@ namespace UnityEngine {
             objects.Add(go);
         }
 
-        internal static IEnumerable<T> FindAll<T>(bool includeEngine = false) where T : class {
+        internal static IEnumerable<T> FindAll<T>() where T : class {
             foreach (GameObject go in objects.ToList()) {
                 if (go.destroyed || !go.activeInHierarchy) {
                     continue;

@@ -116,12 +116,12 @@ namespace UnityEngine {
         }
 
         internal static List<Collider2D> Live() {
-            return Host.FindAll<Collider2D>(true).Where(c => c.enabled).ToList();
+            return Host.FindAll<Collider2D>().Where(c => c.enabled).ToList();
         }
 
         internal static void Step(float dt) {
             List<Collider2D> all = Live();
-            foreach (Rigidbody2D rb in Host.FindAll<Rigidbody2D>(true)) {
+            foreach (Rigidbody2D rb in Host.FindAll<Rigidbody2D>()) {
                 if (rb.constraints == RigidbodyConstraints2D.FreezeAll) {
                     continue;
                 }
