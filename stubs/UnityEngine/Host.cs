@@ -117,9 +117,6 @@ namespace UnityEngine {
                 Physics2D.Step(Time.fixedDeltaTime);
                 Time.inFixed = false;
             }
-            if (Time.fixedNow < Time.now - 1) {
-                Time.fixedNow = Time.now;
-            }
             MouseMessages();
             RunStarts();
             Each("Update");
@@ -264,16 +261,19 @@ namespace UnityEngine {
                 if (!go.activeInHierarchy) {
                     return;
                 }
-                if (mb.destroyed) {
-                    continue;
+                if (!mb.destroyed) {
+                    WakeScript(mb);
                 }
-                if (!mb.awoken) {
-                    mb.awoken = true;
-                    Call(mb, "Awake", null);
-                }
-                if (mb.enabled && go.activeInHierarchy) {
-                    Call(mb, "OnEnable", null);
-                }
+            }
+        }
+
+        static void WakeScript(MonoBehaviour mb) {
+            if (!mb.awoken) {
+                mb.awoken = true;
+                Call(mb, "Awake", null);
+            }
+            if (mb.enabled && mb.gameObject.activeInHierarchy) {
+                Call(mb, "OnEnable", null);
             }
         }
 
@@ -281,11 +281,7 @@ namespace UnityEngine {
             GameObject go = c.gameObject;
             if (c is MonoBehaviour mb && !building && !go.isAsset && go.activeInHierarchy) {
                 go.woke = true;
-                mb.awoken = true;
-                Call(mb, "Awake", null);
-                if (mb.enabled && go.activeInHierarchy) {
-                    Call(mb, "OnEnable", null);
-                }
+                WakeScript(mb);
             }
         }
 
