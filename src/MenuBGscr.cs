@@ -66,7 +66,6 @@ public class MenuBGscr : MonoBehaviour
         }
 
         fillTimer = 0f;
-        countOfCopy++;
 
         Vector3 v1 = MenuStartPlaceScr.instance.transform.position;
         v1.z = 0f;

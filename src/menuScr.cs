@@ -82,6 +82,10 @@ public class menuScr : MonoBehaviour {
 			MyConst.boardClr = MyConst.myRed;
 			MyConst.boardClr = MyConst.myRedText;
 		}
+		foreach (GameObject go in hardStuff)
+			go.SetActive (MyConst.isHard);
+		foreach (GameObject go in normStaf)
+			go.SetActive (!MyConst.isHard);
 
 		// Restores bought unlimited content every time the menu scene loads.
 		if (PlayerPrefs.GetInt ("unlim", 0) == 1) {

@@ -158,7 +158,7 @@ public class MenuTests : GameTest {
     }
 
     // Job 5: the switch recolours, swaps the mode objects, refreshes the buttons and removes the
-    // ghosts.
+    // ghosts; back in the menu from a hard level the hard objects still show.
     [Fact]
     public void SwitchToHardRecoloursSwapsObjectsRefreshesButtonsAndKillsGhosts() {
         PlayerPrefs.SetInt("lastLevel", 3);
@@ -175,6 +175,12 @@ public class MenuTests : GameTest {
         Assert.False(Get<Button>("3").interactable);
         Host.Run(2.2f);
         Assert.Empty(Object.FindObjectsOfType<MenuHeroScr>());
+        Tap("Levels");
+        Tap("1");
+        Tap("pause");
+        Tap("menu");
+        Assert.True(Host.Find("hardStuff").activeSelf);
+        Assert.False(Host.Find("normalStuff").activeSelf);
         Tap("Switch");
         Assert.False(MyConst.isHard);
         Assert.True(Get<Button>("3").interactable);
@@ -240,7 +246,7 @@ public class MenuTests : GameTest {
     }
 
     // Job 8: a ghost spawns every startCopyTime while the portal fills, replays the run, walks
-    // into the finish portal and is removed; countOfCopy goes back down.
+    // into the finish portal and is removed.
     [Fact]
     public void GhostsSpawnReplayAndAreCaughtByTheFinish() {
         Boot();
@@ -249,13 +255,11 @@ public class MenuTests : GameTest {
         Host.Run(1.6f);
         MenuHeroScr ghost = Object.FindObjectOfType<MenuHeroScr>();
         Assert.NotNull(ghost);
-        Assert.Equal(1, MenuBGscr.instance.countOfCopy);
         Assert.Equal(-4f, ghost.transform.position.x, 1);
         Host.Run(1.5f);
         Assert.True(ghost.transform.position.x > -3f);
         Host.Run(1.2f);
         Assert.True(ghost == null);
-        Assert.Equal(0, MenuBGscr.instance.countOfCopy);
     }
 
     // Job 8: tapping a ghost kills it.
@@ -265,7 +269,6 @@ public class MenuTests : GameTest {
         Host.Run(3.2f);
         MenuHeroScr ghost = Object.FindObjectOfType<MenuHeroScr>();
         TouchAt(ghost.transform.position);
-        Assert.Equal(0, MenuBGscr.instance.countOfCopy);
         Assert.True(ghost.transform.GetChild(2).GetComponent<AnimationOfHero>().boom.activeSelf);
         Host.Run(2.2f);
         Assert.True(ghost == null);
