@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 public static class Program {
     static readonly Assembly game = typeof(GameScr).Assembly;
@@ -55,11 +56,11 @@ public static class Program {
             case "tap":
                 Host.Click(w[1]);
                 break;
-            case "call":
-                string[] c = w[1].Split('.');
-                object target = First(game.GetType(c[0]));
-                Console.WriteLine("call " + w[1]);
-                target.GetType().GetMethod(c[1]).Invoke(target, null);
+            case "press":
+                Host.Pointer(w[1], EventTriggerType.PointerDown);
+                break;
+            case "release":
+                Host.Pointer(w[1], EventTriggerType.PointerUp);
                 break;
             case "get":
                 Console.WriteLine(w[1] + " = " + Get(w[1].Split('.')));

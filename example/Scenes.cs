@@ -3,6 +3,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Scenes {
@@ -35,6 +36,17 @@ public static class Scenes {
     public static GameObject Button(string name, Transform parent, UnityAction onClick) {
         GameObject go = Ui(name, parent, typeof(Image), typeof(Button));
         go.GetComponent<Button>().onClick.AddListener(onClick);
+        return go;
+    }
+
+    // An on-screen control: pressing and releasing it call the handlers, through an EventTrigger.
+    public static GameObject Control(string name, Transform parent, UnityAction down, UnityAction up) {
+        GameObject go = Ui(name, parent, typeof(Image), typeof(EventTrigger));
+        foreach ((EventTriggerType type, UnityAction call) in new[] { (EventTriggerType.PointerDown, down), (EventTriggerType.PointerUp, up) }) {
+            EventTrigger.Entry entry = new EventTrigger.Entry { eventID = type };
+            entry.callback.AddListener(call);
+            go.GetComponent<EventTrigger>().triggers.Add(entry);
+        }
         return go;
     }
 
@@ -132,8 +144,10 @@ public static class Scenes {
         return go;
     }
 
-    static void WinClip(Animator anim) {
+    // The win clip brings the win panel on screen and sends its events.
+    static void WinClip(Animator anim, GameObject panel) {
         foreach (string state in new[] { "winScreenShow", "winScreenShow 1" }) {
+            Host.ClipShows(anim, state, panel);
             Host.ClipEvent(anim, state, "eventOnTime", 0.5f);
             Host.ClipEvent(anim, state, "ventOnTime2", 1f);
             Host.ClipEvent(anim, state, "ventOnTime3", 1.5f);
@@ -304,8 +318,10 @@ public static class Scenes {
 
         GameObject uiObj = Ui("UI", null, typeof(Animator), typeof(AudioSource), typeof(gameUIscr));
         gameUIscr ui = uiObj.GetComponent<gameUIscr>();
-        WinClip(uiObj.GetComponent<Animator>());
         Transform t = uiObj.transform;
+        Control("left", t, ui.dLeft, ui.uLeft);
+        Control("right", t, ui.dRight, ui.uRight);
+        Control("jump", t, ui.dUp, ui.uUp);
         Button("pause", t, ui.clkPause);
         Button("restart", t, ui.clkRestart);
         Button("star", t, ui.dStarButton);
@@ -313,7 +329,9 @@ public static class Scenes {
         ui.pause = Inactive(Ui("pause_block", t));
         Button("resume", ui.pause.transform, ui.clkResume);
         Button("menu", ui.pause.transform, ui.clkMenu);
-        ui.finish = Ui("finishScreen", t, typeof(AudioSource));
+        ui.finish = Inactive(Ui("finishScreen", t, typeof(AudioSource)));
+        WinClip(uiObj.GetComponent<Animator>(), ui.finish);
+        Host.ClipEvent(uiObj.GetComponent<Animator>(), "AnimNextId", "switchHero", 1f);
         Button("next", ui.finish.transform, ui.clkNext);
         Button("menuWin", ui.finish.transform, ui.clkMenu);
         ui.starY = Inactive(Ui("starY", t));
@@ -334,13 +352,16 @@ public static class Scenes {
         MainCamera(5);
         GameObject uiObj = Ui("UI", null, typeof(Animator), typeof(AudioSource), typeof(W2GameUIScr));
         W2GameUIScr ui = uiObj.GetComponent<W2GameUIScr>();
-        WinClip(uiObj.GetComponent<Animator>());
         Transform t = uiObj.transform;
+        Control("left", t, ui.dLeft, ui.uLeft);
+        Control("right", t, ui.dRight, ui.uRight);
+        Control("jump", t, ui.dUp, ui.uUp);
         Inactive(Ui("RateMeAsk", t));
         GameObject pause = Inactive(Ui("pause_block", t));
         Button("resume", pause.transform, ui.clkResume);
         Button("menu", pause.transform, ui.clkMenu);
-        GameObject finish = Ui("finish", t, typeof(AudioSource));
+        GameObject finish = Inactive(Ui("finish", t, typeof(AudioSource)));
+        WinClip(uiObj.GetComponent<Animator>(), finish);
         Button("next", finish.transform, ui.clkNext);
         Button("menuWin", finish.transform, ui.clkMenu);
         Button("pause", t, ui.clkPause);

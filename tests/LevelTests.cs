@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -11,15 +12,15 @@ public class LevelTests : GameTest {
         return Host.Find(portal).transform.GetChild(2).GetComponent<MeshRenderer>().material.GetFloat("_Cutoff");
     }
 
-    // Job 12: frozen until the first input, then keys move and jump the hero and each move is
-    // recorded with its time.
+    // Job 12: frozen until the first input, then the on-screen controls move and jump the hero
+    // and each move is recorded with its time.
     [Fact]
-    public void LevelOpensFrozenAndKeysMoveAndAreRecorded() {
+    public void LevelOpensFrozenAndControlsMoveAndJumpAndAreRecorded() {
         OpenLevel1();
         Host.Run(1);
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(-6f, HeroScr.instance.getX(), 2);
-        Press(KeyCode.D, 0.5f);
+        Hold("right", 0.5f);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(-3.5f, HeroScr.instance.getX(), 0);
         int move = 0;
@@ -29,6 +30,10 @@ public class LevelTests : GameTest {
         Assert.True(Game.getHMW(0).getStep(1, ref move, ref time));
         Assert.Equal(4, move);
         Assert.Equal(0.5f, time, 1);
+        Hold("jump", 0.2f);
+        Assert.True(HeroScr.instance.getY() > 1f);
+        Assert.True(Game.getHMW(0).getStep(2, ref move, ref time));
+        Assert.Equal(5, move);
         Assert.Equal(1, PlayerPrefs.GetInt("playedlastLevel"));
     }
 
@@ -37,12 +42,12 @@ public class LevelTests : GameTest {
     public void JumpOnlyFromTheGroundButEveryPressIsRecorded() {
         OpenLevel1();
         Press(KeyCode.D, 0.1f);
-        gameUIscr.instance.dUp();
+        Host.Pointer("jump", EventTriggerType.PointerDown);
         Host.Run(0.2f);
         float y = HeroScr.instance.getY();
         Assert.True(y > 1f);
         Vector2 v = HeroScr.instance.getRB().velocity;
-        gameUIscr.instance.dUp();
+        Host.Pointer("jump", EventTriggerType.PointerDown);
         Host.Frame();
         Assert.True(HeroScr.instance.getRB().velocity.y < v.y);
         Host.Run(2);
@@ -57,8 +62,7 @@ public class LevelTests : GameTest {
         Press(KeyCode.D, 1);
         float heroX = HeroScr.instance.getX();
         Host.Run(0.45f);
-        gameUIscr.instance.dUp();
-        Host.Run(0.2f);
+        Hold("jump", 0.15f);
         Press(KeyCode.D, 1.2f);
         Assert.Null(UnityEngine.Object.FindObjectOfType<HeroCopyScr>());
         RunUntil(() => UnityEngine.Object.FindObjectOfType<HeroCopyScr>() != null, 0.2f);
@@ -73,10 +77,11 @@ public class LevelTests : GameTest {
     }
 
     // Job 14: arrivals fill the finish, the third wins, the progress moves on, the stock is
-    // written back; Next, Menu and Restart load their scenes.
+    // written back; the win panel shows only after the win, and Next and Restart load their scenes.
     [Fact]
     public void ThirdArrivalWinsAndTheWinScreenButtonsLoad() {
         OpenLevel1();
+        Assert.False(Host.Click("next"));
         Press(KeyCode.D, 3);
         Assert.True(HeroScr.instance == null);
         Assert.Equal(1 - 1 / 3f + 0.001f, Cutoff("finish"), 2);
@@ -87,12 +92,9 @@ public class LevelTests : GameTest {
         Assert.Equal(50, PlayerPrefs.GetInt("heroes"));
         Tap("next");
         Assert.Equal(3, Host.ActiveScene);
-        foreach ((string button, int scene) in new[] { ("menuWin", 1), ("restart", 2) }) {
-            Host.Start(2);
-            Tap(button);
-            Assert.Equal(scene, Host.ActiveScene);
-        }
         Host.Start(2);
+        Tap("restart");
+        Assert.Equal(2, Host.ActiveScene);
         Game.loadNextLevel();
         Host.Frame();
         Assert.Equal(3, Host.ActiveScene);
@@ -318,9 +320,7 @@ public class LevelTests : GameTest {
         Host.KeyUp(KeyCode.D);
         Assert.False(Game.isWin);
         Assert.True(Get<FinishGOwithIDscr>("finish0").isFinished);
-        gameUIscr.instance.switchHero();
-        Host.Frame();
-        Assert.Equal(1, HeroScr.instance.id);
+        RunUntil(() => HeroScr.instance != null && HeroScr.instance.id == 1, 1.1f);
         Assert.Equal(6f, HeroScr.instance.getY(), 1);
         Assert.Equal(1, MemorieForFGS.heroId);
         Assert.NotNull(MemorieForFGS.hmw[0]);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 public class StartTests : GameTest {
@@ -14,17 +15,22 @@ public class StartTests : GameTest {
         Assert.False(MusicScr.instance.gameMusic.isPlaying);
     }
 
-    // Job 14 as the example's session plays it: walk right, three arrive, the win saves progress
-    // and, through the win clip, the star (job 15: won before the star bar ran out).
+    // Job 14 as the example's session plays it: walk right and jump with the on-screen controls,
+    // three arrive, the win saves progress and, through the win clip, the star (job 15: won
+    // before the star bar ran out); Menu on the win panel goes back to the menu.
     [Fact]
     public void SessionWinOpensLevel2AndSavesTheStar() {
         OpenLevel1();
-        Host.KeyDown(KeyCode.D);
+        Host.Pointer("right", EventTriggerType.PointerDown);
+        Host.Run(0.2f);
+        Hold("jump", 0.1f);
         RunUntil(() => GameScr.instance.isWin, 9);
         Assert.Equal(0, PlayerPrefs.GetInt("1"));
         Host.Run(2);
         Assert.Equal("getStar", Get<Animator>("UI").state);
         Assert.Equal(2, PlayerPrefs.GetInt("lastLevel"));
         Assert.Equal(1, PlayerPrefs.GetInt("1"));
+        Tap("menuWin");
+        Assert.Equal(1, Host.ActiveScene);
     }
 }

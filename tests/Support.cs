@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 // The game keeps its state in statics, so tests run one at a time.
@@ -75,6 +76,14 @@ public abstract class GameTest {
         Host.KeyDown(key);
         Host.Run(seconds);
         Host.KeyUp(key);
+        Host.Run(0.05f);
+    }
+
+    // Holds an on-screen control for the time, as a finger does.
+    protected static void Hold(string control, float seconds) {
+        Assert.True(Host.Pointer(control, EventTriggerType.PointerDown), "could not press " + control);
+        Host.Run(seconds);
+        Host.Pointer(control, EventTriggerType.PointerUp);
         Host.Run(0.05f);
     }
 

@@ -25,7 +25,8 @@ public class World2Tests : GameTest {
     public void GoBackReplaysEarlierRunsAsGhostsThenReleasesTheHero() {
         OpenWorld2();
         Assert.Equal(0f, Time.timeScale);
-        Press(KeyCode.D, 1);
+        Assert.False(Host.Click("next"));
+        Hold("right", 1);
         float x = Hero.getX();
         Assert.Equal(-1f, x, 0);
         Tap("goBack");

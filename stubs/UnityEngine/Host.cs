@@ -1,12 +1,14 @@
 // Stand-in for the Unity engine: the host, which plays Unity's own part. It holds the scene
 // builders by build index, runs the player loop (frames of 1/60 s, fixed steps, Start, Update,
-// LateUpdate, Invoke, destruction and scene loading), sets input, clicks buttons, and resets
-// the world between tests. It can print what happens as a plain log.
+// LateUpdate, Invoke, destruction and scene loading), sets input, clicks buttons, presses and
+// releases on-screen controls, and resets the world between tests. It can print what happens as a
+// plain log.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace UnityEngine {
@@ -153,13 +155,32 @@ namespace UnityEngine {
 
         // Clicks the Button on the active object of that name, only when it is interactable.
         public static bool Click(string objectName) {
-            GameObject go = objects.FirstOrDefault(o => o.name == objectName && o.activeInHierarchy && o.GetComponent<Button>() != null);
-            Write("tap " + objectName + (go == null ? " (not shown)" : go.GetComponent<Button>().interactable ? "" : " (not interactable)"));
-            if (go == null || !go.GetComponent<Button>().interactable) {
+            Button button = Shown<Button>(objectName);
+            Write("tap " + objectName + (button == null ? " (not shown)" : button.interactable ? "" : " (not interactable)"));
+            if (button == null || !button.interactable) {
                 return false;
             }
-            go.GetComponent<Button>().onClick.Invoke();
+            button.onClick.Invoke();
             return true;
+        }
+
+        // Presses or releases the pointer on the active object of that name: the entries of its
+        // EventTrigger for that event run.
+        public static bool Pointer(string objectName, EventTriggerType type) {
+            EventTrigger trigger = Shown<EventTrigger>(objectName);
+            Write((type == EventTriggerType.PointerDown ? "press " : "release ") + objectName + (trigger == null ? " (not shown)" : ""));
+            if (trigger == null) {
+                return false;
+            }
+            foreach (EventTrigger.Entry entry in trigger.triggers.Where(e => e.eventID == type).ToList()) {
+                entry.callback.Invoke();
+            }
+            return true;
+        }
+
+        static T Shown<T>(string objectName) where T : Component {
+            GameObject go = objects.FirstOrDefault(o => o.name == objectName && o.activeInHierarchy && o.GetComponent<T>() != null);
+            return go == null ? null : go.GetComponent<T>();
         }
 
         // The scene object of that name, active or not.
@@ -185,6 +206,14 @@ namespace UnityEngine {
                 animator.clipEvents[state] = list = new List<(string, float)>();
             }
             list.Add((method, delay));
+        }
+
+        // Attaches an object that the clip brings on screen: when the state plays, it is shown.
+        public static void ClipShows(Animator animator, string state, GameObject target) {
+            if (!animator.clipShows.TryGetValue(state, out List<GameObject> list)) {
+                animator.clipShows[state] = list = new List<GameObject>();
+            }
+            list.Add(target);
         }
 
         internal static void Register(GameObject go) {

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: renderers, sound and animation, with nothing drawn or heard.
 // Renderers keep the values the scripts set; an AudioSource only counts its plays; an Animator
-// records the state it is told to play and sends the clip events the host attached to it.
+// records the state it is told to play, shows the objects its clip brings on screen and sends the
+// clip events the host attached to it.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -104,12 +105,16 @@ namespace UnityEngine {
 
     public class Animator : Behaviour {
         internal Dictionary<string, List<(string method, float delay)>> clipEvents = new Dictionary<string, List<(string, float)>>();
+        internal Dictionary<string, List<GameObject>> clipShows = new Dictionary<string, List<GameObject>>();
 
         public string state;
 
         public void Play(string stateName) {
             state = stateName;
             Host.Write("anim " + name + ": " + stateName);
+            if (clipShows.TryGetValue(stateName, out List<GameObject> shown)) {
+                shown.ForEach(go => go.SetActive(true));
+            }
             if (clipEvents.TryGetValue(stateName, out List<(string method, float delay)> events)) {
                 foreach ((string method, float delay) e in events) {
                     Host.AddClipEvent(this, e.method, e.delay);
