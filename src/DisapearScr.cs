@@ -67,8 +67,7 @@ public class DisapearScr : MonoBehaviour {
         }
         if (flag == 3)
         {
-            // Fade-out also uses alp as the image alpha directly, so the image starts at 1 here
-            // even if fa was lower.
+            // Fade-out scales the image alpha by fa as the fade-in does.
             alp -= spd;
             if (alp <= 0.0f)
             {
@@ -78,7 +77,7 @@ public class DisapearScr : MonoBehaviour {
                 flag = 0;
                 this.gameObject.SetActive(false);
             }
-            clr.a = alp;
+            clr.a = alp*fa;
             clrt.a = alp;
             img.color = clr;
             txt.color = clrt;

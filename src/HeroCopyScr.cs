@@ -128,17 +128,17 @@ public class HeroCopyScr : HeroMain {
 			if (!GameScr.instance.getHMW (id).getStep (step, ref idOfMove, ref timeOfMove)) {
 				isOk = false;
 				step--;
-				// With no steps left at step 0, step -1 makes the next increment read step 0
-				// again.
-				if (step == 0) {
+				// When step 0 has not been loaded yet (no move id), step -1 makes the next
+				// increment read step 0 again.
+				if (step == 0 && idOfMove == 0) {
 					step = -1;
 				}
 			} else {
+				isOk = true;
 				// The 0.001 margin stops float rounding from putting a step one tick late.
 				if (timeC + 0.001f >= timeOfMove) {
 					nextMove2 ();
 				}
-				isOk = true;
 			}
 		}
 	}

@@ -108,9 +108,10 @@ public class HeroScr : HeroMain {
         }
         if (isMove5) {
             isMove5 = false;
-            // A jump only fires while the ground check touches ground, but step 5 is recorded
-            // either way, so a replay sees the same press.
-            if (onGround) {
+            // A jump only fires while the ground check touches ground (and not on hard level 16,
+            // where downUp flips gravity instead), but step 5 is recorded either way, so a replay
+            // sees the same press.
+            if (onGround && !(MyConst.isHard && GameScr.instance.nowLevel == 16)) {
                 rb.velocity = new Vector2(rb.velocity.x, MyConst.jumpPower);
                 onGround = false;
                 if (MyConst.isSound) {

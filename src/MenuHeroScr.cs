@@ -391,6 +391,8 @@ public class MenuHeroScr : MonoBehaviour
     // hero die
     public void killMe()
     {
+        // Cancels the pending replay timers so no move overrides the death animation.
+        CancelInvoke();
 
         aoh.killAnim();
 

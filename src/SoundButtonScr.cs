@@ -49,7 +49,8 @@ public class SoundButtonScr : MonoBehaviour {
 	
 	public void click(){
 		if (l == 1) {
-			sClick.Play ();
+			if (MyConst.isSound)
+				sClick.Play ();
 			l = 0;
 			if (isSound) {
 				MyConst.isSound = false;

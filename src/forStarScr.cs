@@ -100,7 +100,8 @@ public class forStarScr : MonoBehaviour {
 	}
     public void setRedStar()
     {
-       aus.Play();
+        if (MyConst.isSound)
+            aus.Play();
         starImg.color = MyConst.redStar;
     }
 

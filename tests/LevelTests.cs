@@ -76,6 +76,26 @@ public class LevelTests : GameTest {
         Assert.Equal(1, Game.countOfCopy);
     }
 
+    // Job 13 rule: a copy that has played the whole run so far plays its last step once and
+    // waits, also when the run holds a single step: the held walk animates its legs.
+    [Fact]
+    public void ACopyAtTheEndOfTheRunPlaysTheLastStepOnce() {
+        OpenLevel1();
+        Host.KeyDown(KeyCode.A);
+        RunUntil(() => UnityEngine.Object.FindObjectOfType<HeroCopyScr>() != null, 3.1f);
+        Host.Run(0.1f);
+        Assert.Equal(1, Game.getHMW(0).getLength());
+        HeroCopyScr copy = UnityEngine.Object.FindObjectOfType<HeroCopyScr>();
+        Transform leg = copy.transform.GetChild(2).GetChild(0);
+        float low = 0;
+        for (int i = 0; i < 30; i++) {
+            Host.Frame();
+            low = Math.Min(low, leg.localPosition.y);
+        }
+        Assert.True(copy.getX() < -7f);
+        Assert.Equal(-0.39f, low, 2);
+    }
+
     // Job 14: arrivals fill the finish, the third wins, the progress moves on, the stock is
     // written back; the win panel shows only after the win, and Next and Restart load their scenes.
     [Fact]
