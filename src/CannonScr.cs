@@ -97,7 +97,7 @@ public class CannonScr : MonoBehaviour {
 			aus.Play ();
 		}
 		state = 1;
-		GameObject bul = Instantiate (bullet, tr.position, Quaternion.identity) as GameObject;
+		GameObject bul = Instantiate (bullet, tr.position, Quaternion.identity);
 		bul.GetComponent<BulletScr> ().speed = bulletSpeed;
 		bul.GetComponent<BulletScr> ().setSpeed (tr.eulerAngles.z);
 		bul.transform.rotation = tr.rotation;

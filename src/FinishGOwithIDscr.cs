@@ -8,7 +8,7 @@ public class FinishGOwithIDscr : FinishGOScr {
     protected int countOfHero;
     public override void doOnAwake() {
         if(id == 1) {
-            transform.GetChild(1).GetComponent<SpriteRenderer>().color = new Color((float)212/255, (float)145 / 255, (float)219 / 255);
+            transform.GetChild(1).GetComponent<SpriteRenderer>().color = new Color(212/255f, 145/255f, 219/255f);
         }
     }
     public override void doOnStart () {

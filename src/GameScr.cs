@@ -257,7 +257,7 @@ public class GameScr : MonoBehaviour {
 
         // Caps the fill at 3/3; arrivals after the third do not add to the fill.
         if (countOfFinishHero<4) {
-            fgs[0].setLoad((float)countOfFinishHero/(float)3);
+            fgs[0].setLoad(countOfFinishHero/3f);
         }
 
         if (countOfFinishHero>=3) {

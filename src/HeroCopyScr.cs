@@ -255,8 +255,7 @@ public class HeroCopyScr : HeroMain {
 
 		if (isRight) {
 			isRight = false;
-			Vector3 v3 = new Vector3 (-1, 1, 1);
-			animTr.localScale = v3;
+			animTr.localScale = new Vector3 (-1, 1, 1);
 		}
 	}
 
@@ -266,8 +265,7 @@ public class HeroCopyScr : HeroMain {
 
 		if (!isRight) {
 			isRight = true;
-			Vector3 v3 = new Vector3 (1, 1, 1);
-			animTr.localScale = v3;
+			animTr.localScale = new Vector3 (1, 1, 1);
 		}
 	}
 

@@ -49,12 +49,7 @@ public class HeroMain : MonoBehaviour {
 				audioSource.Play ();
 			}
 
-			Vector3 v3 = new Vector3 ();
-			v3.x = 1f;
-			v3.y = rb.gravityScale;
-			v3.z = 1f;
-
-			tr.localScale = v3;
+			tr.localScale = new Vector3 (1f, rb.gravityScale, 1f);
 			return;
 		}
 		// An ordinary jump is allowed only on ground; the flag is cleared so another press before

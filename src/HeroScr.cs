@@ -245,8 +245,7 @@ public class HeroScr : HeroMain {
                 audioSource.Play();
             }
 
-            Vector3 some2_vec = new Vector3(1,rb.gravityScale,1);
-            tr.localScale = some2_vec;
+            tr.localScale = new Vector3(1,rb.gravityScale,1);
             return;
         }
         if (isWrite) {

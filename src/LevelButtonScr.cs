@@ -89,13 +89,13 @@ public class LevelButtonScr : MonoBehaviour
             {
                 txt.color = MyConst.myRedText;
                 GetComponent<Button>().interactable = true;
-                shine.GetComponent<Image>().color = MyConst.boardClr;
+                shine.color = MyConst.boardClr;
             }
             else
             {
                 txt.color = new Color(100f / 255f, 100f / 255f, 100f / 255f);
                 GetComponent<Button>().interactable = false;
-                shine.GetComponent<Image>().color = MyConst.star_bg_onLevelButton_2;
+                shine.color = MyConst.star_bg_onLevelButton_2;
             }
 
         }
@@ -106,13 +106,13 @@ public class LevelButtonScr : MonoBehaviour
             {
                 txt.color = new Color(90f / 255f, 82f / 255f, 137f / 255f);
                 GetComponent<Button>().interactable = true;
-                shine.GetComponent<Image>().color = MyConst.boardClr;
+                shine.color = MyConst.boardClr;
             }
             else
             {
                 txt.color = new Color(100f / 255f, 100f / 255f, 100f / 255f);
                 GetComponent<Button>().interactable = false;
-                shine.GetComponent<Image>().color = MyConst.star_bg_onLevelButton_2;
+                shine.color = MyConst.star_bg_onLevelButton_2;
             }
 
         }

@@ -71,8 +71,7 @@ public class SoundButtonScr : MonoBehaviour {
 				MyConst.isMusic = true;
 				PlayerPrefs.SetInt ("music", 1);
 
-				Scene scene = SceneManager.GetActiveScene();
-				if(scene.buildIndex == 1)
+				if(SceneManager.GetActiveScene().buildIndex == 1)
 					MusicScr.instance.playMenu();
 				else
 				if(SceneManager.GetActiveScene().buildIndex == 50)

@@ -63,7 +63,7 @@ public class W2StartPlaceScr : MonoBehaviour {
 		aus = this.GetComponent<AudioSource> ();
 		mr = this.transform.GetChild (2).GetComponent<MeshRenderer> ();
 
-		myPos = new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z);
+		myPos = this.transform.position;
 
 		if (!isClear) {
 			GameObject go = Instantiate (heroCopy, 
