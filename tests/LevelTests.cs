@@ -12,7 +12,7 @@ public class LevelTests : GameTest {
         return Host.Find(portal).transform.GetChild(2).GetComponent<MeshRenderer>().material.GetFloat("_Cutoff");
     }
 
-    // Job 12: frozen until the first input, then the on-screen controls move and jump the hero
+    // Frozen until the first input, then the on-screen controls move and jump the hero
     // and each move is recorded with its time.
     [Fact]
     public void LevelOpensFrozenAndControlsMoveAndJumpAndAreRecorded() {
@@ -37,7 +37,7 @@ public class LevelTests : GameTest {
         Assert.Equal(1, PlayerPrefs.GetInt("playedlastLevel"));
     }
 
-    // Job 12 rule: a jump lifts the hero only from the ground; a press in the air is still recorded.
+    // A jump lifts the hero only from the ground; a press in the air is still recorded.
     [Fact]
     public void JumpOnlyFromTheGroundButEveryPressIsRecorded() {
         OpenLevel1();
@@ -55,7 +55,7 @@ public class LevelTests : GameTest {
         Assert.Equal(4, Game.getHMW(0).getLength());
     }
 
-    // Job 13: the start place spawns copies that replay the hero's moves on the same timing.
+    // The start place spawns copies that replay the hero's moves on the same timing.
     [Fact]
     public void CopiesReplayTheHerosRun() {
         OpenLevel1();
@@ -76,7 +76,7 @@ public class LevelTests : GameTest {
         Assert.Equal(1, Game.countOfCopy);
     }
 
-    // Job 13 rule: a copy that has played the whole run so far plays its last step once and
+    // A copy that has played the whole run so far plays its last step once and
     // waits, also when the run holds a single step: the held walk animates its legs.
     [Fact]
     public void ACopyAtTheEndOfTheRunPlaysTheLastStepOnce() {
@@ -96,7 +96,7 @@ public class LevelTests : GameTest {
         Assert.Equal(-0.39f, low, 2);
     }
 
-    // Job 14: arrivals fill the finish, the third wins, the progress moves on, the stock is
+    // Arrivals fill the finish, the third wins, the progress moves on, the stock is
     // written back; the win panel shows only after the win, and Next and Restart load their scenes.
     [Fact]
     public void ThirdArrivalWinsAndTheWinScreenButtonsLoad() {
@@ -120,7 +120,7 @@ public class LevelTests : GameTest {
         Assert.Equal(3, Host.ActiveScene);
     }
 
-    // Job 14 rules: the win runs once; progress moves only from the furthest level, and in hard
+    // The win runs once; progress moves only from the furthest level, and in hard
     // mode under its own key; unlimited keeps the stock unsaved.
     [Theory]
     [InlineData(false, false, 5, "lastLevel", 5)]
@@ -140,7 +140,7 @@ public class LevelTests : GameTest {
         Assert.Equal(1, UnityEngine.Object.FindObjectOfType<gameUIscr>().finish.GetComponent<AudioSource>().playCount);
     }
 
-    // Job 15: once the bar runs out the star is lost.
+    // Once the bar runs out the star is lost.
     [Fact]
     public void StarBarRunsOutAfterTimeForStar() {
         Level1With(() => Get<GameScr>("GameScr").timeForStar = 5);
@@ -154,7 +154,7 @@ public class LevelTests : GameTest {
         Assert.Equal(0, PlayerPrefs.GetInt("1"));
     }
 
-    // Job 15: in hard mode only the red star gives the star, saved under "h"+n.
+    // In hard mode only the red star gives the star, saved under "h"+n.
     [Theory]
     [InlineData(true, 1)]
     [InlineData(false, 0)]
@@ -174,7 +174,7 @@ public class LevelTests : GameTest {
         Assert.Equal(0, PlayerPrefs.GetInt("1"));
     }
 
-    // Job 16: pause and resume stop and restart time and music; Escape pauses, then goes to the menu.
+    // Pause and resume stop and restart time and music; Escape pauses, then goes to the menu.
     [Fact]
     public void PauseResumeAndEscape() {
         OpenLevel1();
@@ -194,7 +194,7 @@ public class LevelTests : GameTest {
         Assert.Equal(1, Host.ActiveScene);
     }
 
-    // Job 16: after a win Escape goes to the menu at once.
+    // After a win Escape goes to the menu at once.
     [Fact]
     public void EscapeAfterAWinGoesToTheMenu() {
         OpenLevel1();
@@ -204,7 +204,7 @@ public class LevelTests : GameTest {
         Assert.Equal(1, Host.ActiveScene);
     }
 
-    // Job 16: speed-up shows once the hero is in and doubles time; the star button flips the mode
+    // Speed-up shows once the hero is in and doubles time; the star button flips the mode
     // and restarts the level.
     [Fact]
     public void SpeedUpAndTheModeSwitch() {
@@ -225,7 +225,7 @@ public class LevelTests : GameTest {
         spike.tag = "Ground";
     }
 
-    // Job 17: a killer ends the hero (controls blocked, removed after its death) and copies.
+    // A killer ends the hero (controls blocked, removed after its death) and copies.
     [Fact]
     public void KillerEndsTheHeroAndCopies() {
         Level1With(() => Spike(0));
@@ -252,7 +252,7 @@ public class LevelTests : GameTest {
         return rule;
     }
 
-    // Job 17: with heroN 0 the hero going in fails the level through SendMessage("Failure").
+    // With heroN 0 the hero going in fails the level through SendMessage("Failure").
     [Fact]
     public void HeroGoingInFailsWhenItMustNot() {
         Level1With(() => HeroRule(0));
@@ -264,7 +264,7 @@ public class LevelTests : GameTest {
         Assert.False(Game.isWin);
     }
 
-    // Job 17: with heroN 2 the hero must go in first; in normal mode the rule is off.
+    // With heroN 2 the hero must go in first; in normal mode the rule is off.
     [Theory]
     [InlineData(true, false, true)]
     [InlineData(true, true, false)]
@@ -281,7 +281,7 @@ public class LevelTests : GameTest {
         Assert.Equal(!wins, Host.Find("failed").activeSelf);
     }
 
-    // Job 17: a type-2 finish opens once the hero has walked its distance.
+    // A type-2 finish opens once the hero has walked its distance.
     [Theory]
     [InlineData(5, true)]
     [InlineData(100, false)]
@@ -297,7 +297,7 @@ public class LevelTests : GameTest {
         Assert.Equal(!accepted, Host.Find("keyhole").activeSelf && Host.Find("keyhole").GetComponent<SpriteRenderer>().color.a > 0);
     }
 
-    // Job 17: a type-3 finish (skull) opens when a copy dies.
+    // A type-3 finish (skull) opens when a copy dies.
     [Fact]
     public void SkullFinishOpensWhenACopyDies() {
         Level1With(() => {
@@ -329,7 +329,7 @@ public class LevelTests : GameTest {
         Scenes.Ground(0, 5, 40);
     }
 
-    // Job 18: the first path done, the next is played with the first replayed by its copies; the
+    // The first path done, the next is played with the first replayed by its copies; the
     // win needs every finish; Menu clears the kept runs.
     [Fact]
     public void MultiPathPlaysEachPathAndWinsWhenAllFinish() {
@@ -354,7 +354,7 @@ public class LevelTests : GameTest {
         Assert.Null(MemorieForFGS.hmw[0]);
     }
 
-    // Job 18 rule: a finish counts only its own id's heroes.
+    // A finish counts only its own id's heroes.
     [Fact]
     public void FinishWithIdIgnoresOtherIds() {
         Host.AddScene(2, () => {
@@ -368,7 +368,7 @@ public class LevelTests : GameTest {
         Assert.Equal(0f, Cutoff("finish1"));
     }
 
-    // Job 31: restarts and wins past level adsFrom add points; past the threshold the next level
+    // Restarts and wins past level adsFrom add points; past the threshold the next level
     // start shows a video and resets them.
     [Fact]
     public void AdPointsShowAVideoAtTheThreshold() {
@@ -386,7 +386,7 @@ public class LevelTests : GameTest {
         Assert.Equal(1f, MyConst.adsPoints);
     }
 
-    // Job 31 rules: no points on early levels; no video when unlimited.
+    // No points on early levels; no video when unlimited.
     [Theory]
     [InlineData(2, false, 5f, 5f)]
     [InlineData(7, true, 8.1f, 8.5f)]
@@ -403,7 +403,7 @@ public class LevelTests : GameTest {
         Assert.Equal(after, MyConst.adsPoints, 2);
     }
 
-    // Job 32: after the seventh counted win the next level start asks for a rating, unless rated,
+    // After the seventh counted win the next level start asks for a rating, unless rated,
     // and never on level 9.
     [Theory]
     [InlineData(2, 0, true)]

@@ -20,7 +20,7 @@ public class MechanicsTests : GameTest {
         return Scenes.Make(name, null, x, y, all);
     }
 
-    // Job 19: the tilt pushes the hero every cps+1 steps (inverse flips it), each push is
+    // The tilt pushes the hero every cps+1 steps (inverse flips it), each push is
     // recorded, and a copy replays the recorded velocities.
     [Theory]
     [InlineData(false, 7.5f)]
@@ -39,7 +39,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(vx, UnityEngine.Object.FindObjectOfType<HeroCopyScr>().GetComponent<Rigidbody2D>().velocity.x, 2);
     }
 
-    // Job 20: a held touch pulls the hero toward it, recorded for hero 0.
+    // A held touch pulls the hero toward it, recorded for hero 0.
     [Fact]
     public void DragPullsTheHeroTowardTheFinger() {
         OpenWith(() => Scenes.Make("drag", null, 0, 0, typeof(TouchModeScr)));
@@ -53,7 +53,7 @@ public class MechanicsTests : GameTest {
         Assert.True(GameScr.instance.getHMW(0).getLength1() > 5);
     }
 
-    // Job 21: a drag and release launches the hero by the drag's direction and length; the arrow
+    // A drag and release launches the hero by the drag's direction and length; the arrow
     // shows while dragging; a short drag launches nothing.
     [Theory]
     [InlineData(3f, 9.1f)]
@@ -78,7 +78,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(vx == 0 ? 0 : 1, GameScr.instance.getHMW(0).getLength1());
     }
 
-    // Job 22: MoveRBScr's buttons hold a horizontal speed and jump.
+    // MoveRBScr's buttons hold a horizontal speed and jump.
     [Fact]
     public void MoveRBHoldsSpeedAndJumps() {
         MoveRBScr body = null;
@@ -100,7 +100,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(x, body.transform.position.x, 1);
     }
 
-    // Job 23: a unit on a floor button opens its door, leaving closes it; revert swaps them.
+    // A unit on a floor button opens its door, leaving closes it; revert swaps them.
     [Theory]
     [InlineData(false, 3f, 0f)]
     [InlineData(true, 0f, 3f)]
@@ -126,7 +126,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(5 + left, door.transform.position.y, 1);
     }
 
-    // Job 24: the cannon fires on its delay and period, past its own collider; a bullet that hits
+    // The cannon fires on its delay and period, past its own collider; a bullet that hits
     // the hero ends it through KillScr and removes itself.
     [Fact]
     public void CannonBulletsKillTheHero() {
@@ -142,7 +142,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(2, cannon.GetComponent<AudioSource>().playCount);
     }
 
-    // Job 25: a teleport moves what enters, keeping the flagged axes; a destroyer follows its
+    // A teleport moves what enters, keeping the flagged axes; a destroyer follows its
     // target on x and removes what enters; a follower fades once its target is gone.
     [Fact]
     public void TeleportMovesTheHero() {
@@ -187,7 +187,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(0f, f.GetComponent<SpriteRenderer>().color.a);
     }
 
-    // Job 26: the gem's shine is on and the unit passes through its blocks; without it the block
+    // The gem's shine is on and the unit passes through its blocks; without it the block
     // stops the hero; the shine goes off with the hero's death.
     [Theory]
     [InlineData(true)]
@@ -206,7 +206,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(gem ? 1 : 0, Hero.GetComponent<UnitScr>().state);
     }
 
-    // Job 27: the world turns while a rotate button is held.
+    // The world turns while a rotate button is held.
     [Fact]
     public void RotateWorldTurnsWhileHeld() {
         RotateWorldScr world = null;
@@ -222,7 +222,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(15f, world.transform.eulerAngles.z, 0);
     }
 
-    // Job 27: a collider under the finger is dragged, keeping the grab offset.
+    // A collider under the finger is dragged, keeping the grab offset.
     [Fact]
     public void DragMovesTheColliderUnderTheFinger() {
         OpenWith(() => {
@@ -240,7 +240,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(4f, Host.Find("crate").transform.position.y, 1);
     }
 
-    // Job 27: enough shaking switches to the next state.
+    // Enough shaking switches to the next state.
     [Fact]
     public void ShakingSwitchesStates() {
         OpenWith(() => {
@@ -258,7 +258,7 @@ public class MechanicsTests : GameTest {
         Assert.True(Host.Find("state1").activeSelf);
     }
 
-    // Job 28: the hard-mode tweaks on objects, with hard mode on before the level loads; off,
+    // The hard-mode tweaks on objects, with hard mode on before the level loads; off,
     // nothing changes.
     [Theory]
     [InlineData(true)]
@@ -305,7 +305,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(10.7f, MyConst.jumpPower);
     }
 
-    // Job 28 and 29: the camera tweaks in hard mode, and the cameras in normal mode: CameraScr's
+    // The camera tweaks in hard mode, and the cameras in normal mode: CameraScr's
     // size for its width and CameraFollowScr within its bounds.
     [Theory]
     [InlineData(true)]
@@ -329,7 +329,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(-0.5f, cam.transform.position.x, 0);
     }
 
-    // Job 28: CamNewSize widens the camera in hard mode.
+    // CamNewSize widens the camera in hard mode.
     [Fact]
     public void CamNewSizeWidensInHardMode() {
         MyConst.isHard = true;
@@ -338,7 +338,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(25 / 1920f * 1080, Camera.main.orthographicSize, 3);
     }
 
-    // Job 29: CameraAcsScr moves toward the tilt; MoveCamIfSmthScr widens once the hero passes
+    // CameraAcsScr moves toward the tilt; MoveCamIfSmthScr widens once the hero passes
     // x = ±13.3.
     [Fact]
     public void TiltCameraAndWideningCamera() {
@@ -357,7 +357,7 @@ public class MechanicsTests : GameTest {
         Assert.Equal(19.5f / 1920f * 1080, Camera.main.orthographicSize, 3);
     }
 
-    // Job 30: help pages in turn, shown once per level, hidden in hard mode.
+    // Help pages in turn, shown once per level, hidden in hard mode.
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -381,7 +381,7 @@ public class MechanicsTests : GameTest {
         Assert.False(Host.Find("help").activeSelf);
     }
 
-    // Job 33: the scripted character walks, jumps from the ground, flies into a finish and is
+    // The scripted character walks, jumps from the ground, flies into a finish and is
     // removed.
     [Fact]
     public void CharacterWalksJumpsAndFliesIntoAFinish() {

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : GameTest {
-    // Job 2: settings, star counts and a bought "unlim" come from the saved progress.
+    // Settings, star counts and a bought "unlim" come from the saved progress.
     [Fact]
     public void StartUpReadsSavedSettingsStarsAndUnlim() {
         PlayerPrefs.SetInt("sound", 0);
@@ -24,7 +24,7 @@ public class MenuTests : GameTest {
         Assert.True(MusicScr.instance.menuMusic.isPlaying);
     }
 
-    // Job 3: the pages open and close, Escape goes back and quits on the main page.
+    // The pages open and close, Escape goes back and quits on the main page.
     [Fact]
     public void NavigationOpensPagesAndEscapeGoesBackThenQuits() {
         PlayerPrefs.SetInt("unlim", 1);
@@ -49,7 +49,7 @@ public class MenuTests : GameTest {
         Assert.True(Host.HasQuit);
     }
 
-    // Job 3: Start continues the last played level of the current mode, level 1 when none.
+    // Start continues the last played level of the current mode, level 1 when none.
     [Theory]
     [InlineData(false, 0, 0, 2)]
     [InlineData(false, 5, 9, 6)]
@@ -63,7 +63,7 @@ public class MenuTests : GameTest {
         Assert.Equal(scene, Host.ActiveScene);
     }
 
-    // Job 4: each button shows its number and star, opens by its world's and mode's progress, and
+    // Each button shows its number and star, opens by its world's and mode's progress, and
     // a tap loads its level.
     [Fact]
     public void LevelButtonsShowLockAndStarAndLoadTheirLevel() {
@@ -83,7 +83,7 @@ public class MenuTests : GameTest {
         Assert.Equal(4, Host.ActiveScene);
     }
 
-    // Job 4 rules: hard mode reads "lastHardLevel" and "h" stars; world-2 buttons take 49 off
+    // Hard mode reads "lastHardLevel" and "h" stars; world-2 buttons take 49 off
     // their id and read the "w2" progress.
     [Fact]
     public void LevelButtonsUseHardKeysAndWorld2Offsets() {
@@ -109,7 +109,7 @@ public class MenuTests : GameTest {
         Assert.False(Get<Button>("51").interactable);
     }
 
-    // Job 4: the blocker hides once the star threshold is met, and shakes and shows its tip when
+    // The blocker hides once the star threshold is met, and shakes and shows its tip when
     // tapped.
     [Theory]
     [InlineData(4, true)]
@@ -136,7 +136,7 @@ public class MenuTests : GameTest {
         Assert.True(Host.Find("tip").activeSelf);
     }
 
-    // Job 4: levelSceen pages by the arrows and by a swipe.
+    // LevelSceen pages by the arrows and by a swipe.
     [Fact]
     public void LevelPagesTurnByArrowsAndSwipe() {
         Boot();
@@ -157,7 +157,7 @@ public class MenuTests : GameTest {
         Assert.False(Host.Find("ArrowLeft").activeSelf);
     }
 
-    // Job 5: the switch recolours, swaps the mode objects, refreshes the buttons and removes the
+    // The switch recolours, swaps the mode objects, refreshes the buttons and removes the
     // ghosts; back in the menu from a hard level the hard objects still show.
     [Fact]
     public void SwitchToHardRecoloursSwapsObjectsRefreshesButtonsAndKillsGhosts() {
@@ -187,7 +187,7 @@ public class MenuTests : GameTest {
         Assert.Equal(MyConst.myBlue.ToString(), Get<SwitchButtonScr>("SwitchFrame").bord[0].color.ToString());
     }
 
-    // Job 6: the toggles are saved, and the music stops and plays again through MusicScr.
+    // The toggles are saved, and the music stops and plays again through MusicScr.
     [Fact]
     public void SoundAndMusicTogglesSaveAndDriveTheMusic() {
         Boot();
@@ -204,7 +204,7 @@ public class MenuTests : GameTest {
         Assert.False(MyConst.isSound);
     }
 
-    // Job 7: the texts change, the choice is saved and comes back at the next start.
+    // The texts change, the choice is saved and comes back at the next start.
     [Fact]
     public void LanguageSwitchChangesTextsAndSurvivesARestart() {
         Boot();
@@ -222,7 +222,7 @@ public class MenuTests : GameTest {
         Assert.Equal("START", Get<Text>("startText").text);
     }
 
-    // Job 7: English texts carry no stray letters.
+    // English texts carry no stray letters.
     [Fact]
     public void EnglishTextsHaveNoStrayLetters() {
         LangScr.setLang("English");
@@ -230,7 +230,7 @@ public class MenuTests : GameTest {
         Assert.StartsWith("1) When you pass the level", LangScr.getText(28));
     }
 
-    // Job 7: TextTimerScr shows its texts one after another.
+    // TextTimerScr shows its texts one after another.
     [Fact]
     public void TextTimerShowsItsTextsInTurn() {
         Host.AddScene(1, () => {
@@ -245,7 +245,7 @@ public class MenuTests : GameTest {
         Assert.StartsWith("Your clones follow you", Get<TextMesh>("hint").text);
     }
 
-    // Job 8: a ghost spawns every startCopyTime while the portal fills, replays the run, walks
+    // A ghost spawns every startCopyTime while the portal fills, replays the run, walks
     // into the finish portal and is removed.
     [Fact]
     public void GhostsSpawnReplayAndAreCaughtByTheFinish() {
@@ -262,7 +262,7 @@ public class MenuTests : GameTest {
         Assert.True(ghost == null);
     }
 
-    // Job 8: tapping a ghost kills it.
+    // Tapping a ghost kills it.
     [Fact]
     public void TappingAGhostKillsIt() {
         Boot();
@@ -274,7 +274,7 @@ public class MenuTests : GameTest {
         Assert.True(ghost == null);
     }
 
-    // Job 9: the counter dances on clicks 3, 6 and 9; the stars animate; the clouds drift.
+    // The counter dances on clicks 3, 6 and 9; the stars animate; the clouds drift.
     [Fact]
     public void MenuToysAnimate() {
         Boot();
@@ -300,7 +300,7 @@ public class MenuTests : GameTest {
         Assert.True(Host.Find("cloud0").transform.position.x > x);
     }
 
-    // Job 9 rule: while a dance plays, clicks are ignored.
+    // While a dance plays, clicks are ignored.
     [Fact]
     public void HeroesCounterIgnoresClicksDuringADance() {
         Boot();
@@ -310,7 +310,7 @@ public class MenuTests : GameTest {
         Assert.Equal("dance1", Get<Animator>("dancer").state);
     }
 
-    // Job 10: erase and open reset the progress and start again at scene 0.
+    // Erase and open reset the progress and start again at scene 0.
     [Fact]
     public void EraseAndOpenResetProgressAndRestart() {
         PlayerPrefs.SetInt("1", 1);
@@ -333,7 +333,7 @@ public class MenuTests : GameTest {
         Assert.Equal("false", PlayerPrefs.GetString("lang"));
     }
 
-    // Job 10: rate me opens the store address; music level asks for scene 50.
+    // Rate me opens the store address; music level asks for scene 50.
     [Fact]
     public void RateMeOpensTheStoreAndMusicLevelLoadsScene50() {
         Boot();
@@ -345,7 +345,7 @@ public class MenuTests : GameTest {
         Assert.Equal(50, Host.ActiveScene);
     }
 
-    // Job 11: nothing pays, so the test calls byeUnlim itself; it saves "unlim" and opens world 2
+    // Nothing pays, so the test calls byeUnlim itself; it saves "unlim" and opens world 2
     // and the bonus, also at the next start.
     [Fact]
     public void UnlimitedPurchaseOpensWorld2AndTheBonus() {

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using Xunit;
 
 public class StartTests : GameTest {
-    // Job 1: the saved language is applied, one music box outlives the load, the menu opens.
+    // The saved language is applied, one music box outlives the load, the menu opens.
     [Fact]
     public void BootAppliesSavedLanguageAndOpensTheMenuWithMusic() {
         PlayerPrefs.SetString("lang", "Russian");
@@ -15,9 +15,9 @@ public class StartTests : GameTest {
         Assert.False(MusicScr.instance.gameMusic.isPlaying);
     }
 
-    // Job 14 as the example's session plays it: walk right and jump with the on-screen controls,
-    // three arrive, the win saves progress and, through the win clip, the star (job 15: won
-    // before the star bar ran out); Menu on the win panel goes back to the menu.
+    // Level 1 as the example's session plays it: walk right and jump with the on-screen controls,
+    // three arrive, the win saves progress and, through the win clip, the star (won before the
+    // star bar ran out); Menu on the win panel goes back to the menu.
     [Fact]
     public void SessionWinOpensLevel2AndSavesTheStar() {
         OpenLevel1();

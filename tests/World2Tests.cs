@@ -19,7 +19,7 @@ public class World2Tests : GameTest {
 
     static W2HeroScr Hero { get { return W2HeroScr.instance; } }
 
-    // Job 34: a run is recorded; Go back reloads and the run returns as a ghost before the hero
+    // A run is recorded; Go back reloads and the run returns as a ghost before the hero
     // is released with the held direction; the finish wins, saving progress and the star.
     [Fact]
     public void GoBackReplaysEarlierRunsAsGhostsThenReleasesTheHero() {
@@ -54,7 +54,7 @@ public class World2Tests : GameTest {
         Assert.Empty(W2StartPlaceScr.hmws);
     }
 
-    // Job 34 rules: progress moves only from the furthest level, under the hard key in hard mode;
+    // Progress moves only from the furthest level, under the hard key in hard mode;
     // hard mode saves no star.
     [Theory]
     [InlineData(false, 3, "w2lastLevel", 3, "50")]
@@ -68,7 +68,7 @@ public class World2Tests : GameTest {
         Assert.Equal(hard ? 0 : 1, PlayerPrefs.GetInt(starKey));
     }
 
-    // Job 34: Menu and Restart clear the runs; pause, resume and Escape as in world 1.
+    // Menu and Restart clear the runs; pause, resume and Escape as in world 1.
     [Fact]
     public void PauseResumeEscapeAndRestartClearTheRuns() {
         OpenWorld2();
@@ -92,7 +92,7 @@ public class World2Tests : GameTest {
         Assert.Empty(W2StartPlaceScr.hmws);
     }
 
-    // Job 34: in hard mode with freezState 1, Go back records the freeze step and the ghost
+    // In hard mode with freezState 1, Go back records the freeze step and the ghost
     // freezes there.
     [Fact]
     public void HardGoBackFreezesTheGhost() {
@@ -109,7 +109,7 @@ public class World2Tests : GameTest {
         Assert.Equal(x, ghost.getX());
     }
 
-    // Job 28 in world 2: MiniJumps lowers the jumps of the hero and its ghosts in hard mode.
+    // In world 2 MiniJumps lowers the jumps of the hero and its ghosts in hard mode.
     [Theory]
     [InlineData(true, 8f)]
     [InlineData(false, 10.7f)]
@@ -126,7 +126,7 @@ public class World2Tests : GameTest {
         Assert.InRange(ghost.velocity.y, jump - 0.4f, jump);
     }
 
-    // Job 34: KillScr kills world-2 heroes and ghosts.
+    // KillScr kills world-2 heroes and ghosts.
     [Fact]
     public void KillerEndsWorld2HeroAndGhost() {
         OpenWorld2(() => Scenes.Make("spike", null, 0, 0, typeof(BoxCollider2D), typeof(KillScr)).tag = "Ground");
@@ -140,7 +140,7 @@ public class World2Tests : GameTest {
         Assert.True(ghost == null);
     }
 
-    // Job 32 in world 2: the rate-me prompt is read from MyConst.nowLevel, with no GameScr.
+    // In world 2 the rate-me prompt is read from MyConst.nowLevel, with no GameScr.
     [Fact]
     public void RateMePromptInWorld2() {
         MyConst.levelsForAsk = 7;
@@ -149,7 +149,7 @@ public class World2Tests : GameTest {
         Assert.Equal(0, MyConst.levelsForAsk);
     }
 
-    // Job 35: W2HardLvl2 moves the hero through its poses only for left, right, up in that order.
+    // W2HardLvl2 moves the hero through its poses only for left, right, up in that order.
     [Fact]
     public void HardLevel2PosesInOrder() {
         W2HardLvl2 poses = null;
@@ -173,7 +173,7 @@ public class World2Tests : GameTest {
         Assert.Equal(4f, Hero.getY(), 1);
     }
 
-    // Job 35: W2HardLvl3's held button calls undoThis on press and doThis on release, swapped by
+    // W2HardLvl3's held button calls undoThis on press and doThis on release, swapped by
     // revert.
     [Theory]
     [InlineData(false, -3f, 0f)]
