@@ -134,11 +134,11 @@ public class MenuHeroScr : MonoBehaviour
         killMe();
     }
 
-    float chekeri = 0;
+    float countOfCheck = 0;
 
     public void checkForMove()
     {
-        chekeri += 1;
+        countOfCheck += 1;
 
         if (MenuBGscr.instance.getHMW().getStep(step, ref idOfMove, ref timeOfMove) == false)
         {
@@ -146,10 +146,9 @@ public class MenuHeroScr : MonoBehaviour
         }
         else
         {
-            // Takes off the time already spent polling so the move keeps the recorded timing;
-            // chekeri counts the polls.
-            Invoke("nextMove", (timeOfMove - startTime) - chekeri * MenuBGscr.instance.startCopyTime);
-            chekeri = 0;
+            // Takes off the time already spent polling so the move keeps the recorded timing.
+            Invoke("nextMove", (timeOfMove - startTime) - countOfCheck * MenuBGscr.instance.startCopyTime);
+            countOfCheck = 0;
         }
 
     }

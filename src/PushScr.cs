@@ -7,7 +7,7 @@ using UnityEngine;
 public class PushScr : MonoBehaviour {
     public GameObject arrow;
     Transform tr;
-    Vector3 angel = Vector3.zero;
+    Vector3 angle = Vector3.zero;
      Vector3 vec;
     Vector3 startP;
      Vector3 scale=new Vector3(1,1,1);
@@ -59,8 +59,8 @@ public class PushScr : MonoBehaviour {
             {
                 // Horizontal and vertical parts have their own gains; at full length 2 the push is
                 // 14 times 1.3 across and 14 times 2 up.
-                speed.x = Mathf.Cos(angel.z * Mathf.Deg2Rad) * maxPushSpeed*(dist/2) * 1.3f;
-                speed.y = Mathf.Sin(angel.z * Mathf.Deg2Rad) * maxPushSpeed * (dist / 2) * 2f;
+                speed.x = Mathf.Cos(angle.z * Mathf.Deg2Rad) * maxPushSpeed*(dist/2) * 1.3f;
+                speed.y = Mathf.Sin(angle.z * Mathf.Deg2Rad) * maxPushSpeed * (dist / 2) * 2f;
                 HeroScr.instance.addSpeed(speed);
                 // Records the launch velocity and elapsed level time for the current hero.
                 GameScr.instance.getHMW(HeroScr.instance.id).addStep1(HeroScr.instance.getRB().velocity,Time.time-stTime);
@@ -68,8 +68,8 @@ public class PushScr : MonoBehaviour {
         }
         if (isMouse)
         {
-            angel.z = Mathf.Atan2(-startP.y + vec.y, -startP.x + vec.x) * Mathf.Rad2Deg;
-            tr.eulerAngles = angel;
+            angle.z = Mathf.Atan2(-startP.y + vec.y, -startP.x + vec.x) * Mathf.Rad2Deg;
+            tr.eulerAngles = angle;
             // Drag length is divided by 3 and capped at 2; anything under 0.23 counts as no drag.
             dist = MyConst.dist(startP, vec)/3;
             if (dist > 2)
